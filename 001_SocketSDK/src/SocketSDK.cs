@@ -98,17 +98,15 @@ namespace SocketSDK
                 return false;//Another operate isn't complete yet
             }
            
-            Thread thread = new Thread(new ThreadStart(OpenPortThread));           
-            thread.Start();
-            
-            // commandEnd is created or reset only after the thread starts, so the worker has to
-            // reach Set after this point for the wait to finish.
             if (commandEnd == null)
             {
                 commandEnd = new ManualResetEvent(false);
             }
             else
                 commandEnd.Reset();         
+            Thread thread = new Thread(new ThreadStart(OpenPortThread));           
+            thread.Start();
+            
             // The caller blocks until the worker thread sets commandEnd, which it does on every
             // path, including setup failure and timeout.
             commandEnd.WaitOne();

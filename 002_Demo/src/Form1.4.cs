@@ -174,14 +174,14 @@ namespace Demo {
                 RedrawNewCreateObject();
             }
 
-            // Both branches set the same visibility, so the hover test has no visible effect.
+            // Over the top-left panel the exit label takes the place of the program name.
             Point p =PanelTopLeft.PointToClient(new Point(Control.MousePosition.X, Control.MousePosition.Y));
             if (p.X > 0 && p.X < PanelTopLeft.Width && p.Y > 0 && p.Y < PanelTopLeft.Height) {
                 pictureProgramName.Visible = false;
                 labelExit.Visible = true;
             }else {
-                pictureProgramName.Visible = false;
-                labelExit.Visible = true;
+                pictureProgramName.Visible = true;
+                labelExit.Visible = false;
             }
         }
 

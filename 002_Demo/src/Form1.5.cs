@@ -1,6 +1,5 @@
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
-using DevComponents.Editors.DateTimeAdv;
 using QLabelSDK;
 using System;
 using System.Collections.Generic;
@@ -659,10 +658,6 @@ namespace Demo
                     wt.Direction = Orientation.Angle180_Vertical;
                     wt.X = originX + width;
                     wt.Y = originY + height;
-                    // X and Y are set to 0 after the computed values, so the lines above have no
-                    // effect in this case.
-                    wt.X = 0;
-                    wt.Y = 0;
                     wt.BoundRect = new RectangleF(originX, originY, width, height);
                     break;
                 case ObjectRotation.R_V_90:

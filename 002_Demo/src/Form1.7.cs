@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using System.Threading;
-using MyRibbon;
 using QLabelSDK;
 using System.Resources;
 
@@ -763,14 +762,6 @@ namespace Demo
                 bPrinterEnable = false;
             }
             commEndx.Set();
-        }
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

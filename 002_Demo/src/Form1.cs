@@ -131,6 +131,10 @@ namespace Demo
         List<CheckBox> printActiveCheckBoxList = new List<CheckBox>();
         int alonePrintIndex;
         int languageIndex = 0;
+        public static string Language = "en-US";
+        private QLabelSDK.QLabel gInfo = new QLabelSDK.QLabel();
+        private int MULTI_LINE_HIGH;
+        private bool bPrinterEnable;
         #endregion
 
         ResourceManager LocRM;
@@ -141,8 +145,6 @@ namespace Demo
 
         private bool firstLoad = true;
         private Font createTextInitFont = null;
-
-        private IContainer components = null;
 
         private ToolStripContainer toolStripContainer1;
         private PictureBox pictureBox;
@@ -269,8 +271,7 @@ namespace Demo
 
             appIniFilePath = string.Format("{0}\\RibbonApp.xml", updataPath);
 
-            // A first-run file gets EZPX and PICTURE but no LANGUAGE attribute; the next start
-            // adds LANGUAGE through the catch below.
+            // A first-run file gets EZPX, PICTURE and LANGUAGE and is kept as appDoc.
             if (!File.Exists(appIniFilePath))
             {
                 XmlDocument objDoc = new XmlDocument();
@@ -285,9 +286,11 @@ namespace Demo
 
                 child.SetAttribute("EZPX", Application.StartupPath);
                 child.SetAttribute("PICTURE", Application.StartupPath);
+                child.SetAttribute("LANGUAGE", 0.ToString());
 
                 root.AppendChild(child);
                 objDoc.Save(appIniFilePath);
+                appDoc = objDoc;
                 languageIndex = 0;
             }
             else
