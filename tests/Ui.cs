@@ -46,7 +46,7 @@ namespace Tests
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            if (!thread.Join(180000)) throw new TimeoutException("the UI test did not finish");
+            if (!thread.Join(60000)) throw new TimeoutException("the UI test did not finish");
             if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
@@ -128,10 +128,26 @@ namespace Tests
             ((Button)dialog.Controls.Find(buttonName, true).Single()).PerformClick();
         }
 
-        /// <summary>Moves the real pointer and presses or releases its left button through xdotool.</summary>
-        public static void Mouse(Point screen, string action = null)
+        /// <summary>Answers the file dialog with this path and its Open or Save button once it shows.</summary>
+        public static void AnswerFile(FileDialog dialog, string path)
         {
-            string args = string.Format("mousemove --sync {0} {1}", screen.X, screen.Y) + (action == null ? "" : " " + action + " 1");
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form shown = Get<Form>(dialog, "form");
+                if (shown == null || !shown.Visible) return;
+                timer.Stop();
+                timer.Dispose();
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                Get<Button>(dialog, "openSaveButton").PerformClick();
+            };
+            timer.Start();
+        }
+
+        /// <summary>Moves the real pointer and presses or releases a button through xdotool.</summary>
+        public static void Mouse(Point screen, string action = null, int button = 1)
+        {
+            string args = string.Format("mousemove {0} {1}", screen.X, screen.Y) + (action == null ? "" : " " + action + " " + button);
             using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
                 p.WaitForExit();
             Pump(150);

@@ -141,11 +141,13 @@ namespace Demo
 
         private void Btn_PrintSetting_Click(object sender, EventArgs e) //open the printSetting page
         {
-            // The form is disabled while the settings dialog is open and enabled again once the
-            // dialog has been handled.
+            // The form is disabled while the settings dialog is open and enabled again before its
+            // answer is handled: the line chooser rebuilds the lines only on an enabled form.
             this.Enabled = false;
             {
-                if (PrintFm.ShowDialog() == DialogResult.OK)
+                DialogResult answer = PrintFm.ShowDialog();
+                this.Enabled = true;
+                if (answer == DialogResult.OK)
                 {
 
                     Cursor bak = Cursor;

@@ -84,8 +84,9 @@ namespace Demo
 
         private void AddRow(string caption, Control control)
         {
-            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
-            table.Controls.Add(control);
+            table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, table.RowStyles.Count - 1);
+            table.Controls.Add(control, 1, table.RowStyles.Count - 1);
         }
 
         private NumericUpDown AddNumber(string caption, string name, int min, int max, int decimals)

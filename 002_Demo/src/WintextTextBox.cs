@@ -18,6 +18,8 @@ namespace Demo
         {
             Text = text;
             Tag = new MouseTag();
+            // Mono gives every TextBox a menu of its own, which would hide the program's ContextMenuStrip.
+            ContextMenu = null;
         }
 
         /// <summary>
