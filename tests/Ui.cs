@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -118,6 +119,22 @@ namespace Tests
                 timer.Stop();
                 timer.Dispose();
                 body(dialog);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Reads the next message box, whatever thread shows it, and closes it.</summary>
+        public static void AnswerBox(List<string> texts)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null) return;
+                timer.Stop();
+                timer.Dispose();
+                texts.Add(Get<string>(box, "msgbox_text"));
+                box.BeginInvoke((MethodInvoker)box.Close);
             };
             timer.Start();
         }
