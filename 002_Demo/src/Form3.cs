@@ -85,7 +85,7 @@ namespace Demo
         private void AddRow(string caption, Control control)
         {
             table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, table.RowStyles.Count - 1);
+            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top, Margin = new Padding(3, 6, 3, 0) }, 0, table.RowStyles.Count - 1);
             table.Controls.Add(control, 1, table.RowStyles.Count - 1);
         }
 
