@@ -19,7 +19,7 @@ namespace Tests
             return Ui.Get<List<Panel>>(form, "multiLineList");
         }
 
-        private static Panel DrawPanel(Form1 form, int line)
+        public static Panel DrawPanel(Form1 form, int line)
         {
             return (Panel)Lines(form)[line].Controls[1];
         }

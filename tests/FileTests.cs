@@ -13,11 +13,6 @@ namespace Tests
     /// <summary>Save, Open and opening a file given at start (jobs 2, 11 and 12).</summary>
     public class FileTests
     {
-        private static Panel DrawPanel(Form1 form, int line)
-        {
-            return (Panel)Ui.Get<List<Panel>>(form, "multiLineList")[line].Controls[1];
-        }
-
         [Fact]
         public void SavedLayoutOpensAgainFromTheCommandLine()
         {
@@ -54,12 +49,12 @@ namespace Tests
                 Form1 form = Ui.Start(settings, layout);
                 Assert.Equal(2, Ui.Get<List<Panel>>(form, "multiLineList").Count);
                 Assert.Equal(40, Ui.Get<Form3>(form, "PrintFm").printMediaWidth);
-                WintextTextBox text = DrawPanel(form, 0).Controls.OfType<WintextTextBox>().Single();
+                WintextTextBox text = DesignTests.DrawPanel(form, 0).Controls.OfType<WintextTextBox>().Single();
                 Assert.Equal("HELLO", text.Text);
                 Assert.Equal(face, text.Font.Name);
                 Assert.True(text.Font.Bold);
                 Assert.Equal(RotateFlipType.Rotate270FlipNone, ((MouseTag)text.Tag).rotate);
-                PictureBox pic = DrawPanel(form, 1).Controls.OfType<PictureBox>().Single();
+                PictureBox pic = DesignTests.DrawPanel(form, 1).Controls.OfType<PictureBox>().Single();
                 Assert.Equal(picture, pic.ImageLocation);
                 Assert.Equal(DitherType.DISPERSED, ((MouseTag)pic.Tag).dithering);
                 Assert.True(Ui.Get<List<Panel>>(form, "multiLineList")[1].Controls.OfType<CheckBox>().Single(c => (string)c.Tag == "LINEROTATE").Checked);
@@ -84,7 +79,7 @@ namespace Tests
                 Ui.ClickRibbon(form, "buttonItemOpenFile");
                 Ui.Pump(300);
                 Assert.Equal(4, Ui.Get<List<Panel>>(form, "multiLineList").Count);
-                Assert.Equal("KEEP", DrawPanel(form, 0).Controls.Cast<Control>().Single().Text);
+                Assert.Equal("KEEP", DesignTests.DrawPanel(form, 0).Controls.Cast<Control>().Single().Text);
                 form.Close();
             });
             Assert.Equal(new[] { "The file is not a ribbon layout file." }, boxes);
