@@ -139,6 +139,16 @@ namespace Tests
                 menu.Close();
                 Assert.Single(DrawPanel(form, 1).Controls);
                 Assert.Equal(one, Length(form));
+
+                // Ctrl+V pastes once, though the V key is let go before Ctrl.
+                Control rest = DrawPanel(form, 1).Controls[0];
+                Clipboard.SetText("AB");
+                rest.Text = "";
+                rest.Focus();
+                Ui.Call(rest, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+                Ui.Call(rest, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.V));
+                Ui.Call(rest, "OnKeyUp", new KeyEventArgs(Keys.ControlKey));
+                Assert.Equal("AB", rest.Text);
                 form.Close();
             });
         }
@@ -317,6 +327,8 @@ namespace Tests
                 Assert.NotEqual(all, Length(form));
                 radios[1].Checked = true;
                 Assert.Equal(all, Length(form));
+                // The line measured alone is the longest, so its text gets no spacing share (Save writes it).
+                Assert.Equal(0f, (float)DrawPanel(form, 0).Tag);
                 form.Close();
             });
         }

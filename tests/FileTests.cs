@@ -78,11 +78,17 @@ namespace Tests
                 Ui.AnswerBox(boxes);
                 Ui.ClickRibbon(form, "buttonItemOpenFile");
                 Ui.Pump(300);
+                // A file that is not XML at all is refused the same way.
+                File.WriteAllText(file, "not a layout");
+                Ui.AnswerFile(Ui.Get<OpenFileDialog>(form, "ezpxOpenFileDialog"), file);
+                Ui.AnswerBox(boxes);
+                Ui.ClickRibbon(form, "buttonItemOpenFile");
+                Ui.Pump(300);
                 Assert.Equal(4, Ui.Get<List<Panel>>(form, "multiLineList").Count);
                 Assert.Equal("KEEP", DesignTests.DrawPanel(form, 0).Controls.Cast<Control>().Single().Text);
                 form.Close();
             });
-            Assert.Equal(new[] { "The file is not a ribbon layout file." }, boxes);
+            Assert.Equal(new[] { "The file is not a ribbon layout file.", "The file is not a ribbon layout file." }, boxes);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -52,6 +53,22 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(manual, "GoRibbon User Manual (TC).pdf")));
             Assert.True(File.Exists(Path.Combine(manual, "GoRibbon User Manual (EN).pdf")));
             Assert.StartsWith("%PDF-", File.ReadAllText(Path.Combine(manual, "GoRibbon User Manual (EN).pdf")));
+            // Where the manual is missing, the icon's click does nothing.
+            string here = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Ui.NewSettingsFolder();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Form1 form = Ui.Start(Ui.NewSettingsFolder());
+                    Ui.Call(Ui.Get<PictureBox>(form, "pictureBox_Manual"), "OnClick", EventArgs.Empty);
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Environment.CurrentDirectory = here;
+            }
         }
     }
 }

@@ -120,6 +120,8 @@ namespace Tests
                     string job = printer.Received.Single();
                     Assert.StartsWith("\u001bG\r\n^Q", job);
                     Assert.EndsWith("E\r\n\u001bB\r\n", job);
+                    // Lengths are in dots, the template width too: 11.8 dots a millimetre at 300 DPI.
+                    Assert.Contains("\n^W" + (int)(Ui.Get<Form3>(form, "PrintFm").printTemplateWidth * 11.8F) + "\r\n", job);
                     string[] texts = job.Split('\n').Where(l => l.StartsWith("AT,")).ToArray();
                     Assert.Equal(2, texts.Length);
                     string[] turned = texts.Single(l => l.TrimEnd().EndsWith(",TURNED")).Split(',');
@@ -144,6 +146,12 @@ namespace Tests
                 Ui.AnswerBox(boxes);
                 Ui.Get<Button>(form, "btnPrintX").PerformClick();
                 Ui.Pump(300);
+                // A LAN port that is not a number reaches no printer either.
+                Ui.Answer<Form3>(d => { d.Controls.Find("textBoxPort", true)[0].Text = ""; Ui.Press(d, "buttonOK"); });
+                Ui.Get<Button>(form, "btnPrinterSetupX").PerformClick();
+                Ui.AnswerBox(boxes);
+                Ui.Get<Button>(form, "btnPrintX").PerformClick();
+                Ui.Pump(300);
                 Ui.Answer<Form3>(d =>
                 {
                     ((RadioButton)d.Controls.Find("radioUSB", true)[0]).Checked = true;
@@ -155,7 +163,7 @@ namespace Tests
                 Ui.Pump(300);
                 form.Close();
             });
-            Assert.Equal(new[] { "Fail To Print", "The printer port cannot be opened." }, boxes);
+            Assert.Equal(new[] { "Fail To Print", "Fail To Print", "The printer port cannot be opened." }, boxes);
         }
     }
 }

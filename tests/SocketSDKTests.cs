@@ -2,8 +2,11 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using Sdk = SocketSDK.SocketSDK;
 
@@ -90,11 +93,6 @@ namespace Tests
         {
             Sdk.NetworkIP = "";
             Assert.False(Sdk.OpenPort());
-            // A host name fails before any connect; the open must still come back.
-            Sdk.NetworkIP = "printer.local";
-            var open = System.Threading.Tasks.Task.Run(() => Sdk.OpenPort());
-            Assert.True(open.Wait(10000));
-            Assert.False(open.Result);
             Sdk.NetworkIP = "127.0.0.1";
             listener.Stop();
             Assert.False(Sdk.OpenPort());
@@ -107,6 +105,47 @@ namespace Tests
             Sdk.SetTimeoutInterval(300);
             Assert.False(Sdk.ReadString());
             Assert.False(Sdk.SendStringToPrinter("~B\r\n"));
+            // Closing drops the socket; a send after it fails as disconnected.
+            Sdk.ClosePort();
+            Assert.False(Sdk.SendStringToPrinter("~B\r\n"));
+        }
+
+        private static object Call(Type sdk, string name)
+        {
+            try { return sdk.GetMethod(name, Type.EmptyTypes).Invoke(null, null); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+
+        /// <summary>The library, and the program's own copy of it, through the same failures.</summary>
+        [Theory]
+        [InlineData("SocketSDK.SocketSDK, SocketSDK")]
+        [InlineData("Demo.clsSocketSDK, Demo")]
+        public void AHostNameAResetOrAClosedPeerFailsAndTheLinkStaysUsable(string typeName)
+        {
+            Type sdk = Type.GetType(typeName, true);
+            // A host name fails before any connect; the open must still come back.
+            sdk.GetField("NetworkIP").SetValue(null, "printer.local");
+            sdk.GetField("PortNo").SetValue(null, Sdk.PortNo);
+            Task<object> open = Task.Run(() => Call(sdk, "OpenPort"));
+            Assert.True(open.Wait(10000));
+            Assert.Equal(false, open.Result);
+            sdk.GetField("NetworkIP").SetValue(null, "127.0.0.1");
+            Assert.Equal(true, Call(sdk, "OpenPort"));
+            using (Socket reset = listener.AcceptSocket())
+            {
+                reset.LingerState = new LingerOption(true, 0);
+                reset.Close();
+                Thread.Sleep(200);
+                Assert.IsType<SocketException>(Record.Exception(() => Call(sdk, "BlockReadString")));
+            }
+            // The failed read let go of the link, so it opens again; a printer that hangs up fails the reads.
+            Assert.Equal(true, Call(sdk, "OpenPort"));
+            peer = listener.AcceptSocket();
+            peer.Shutdown(SocketShutdown.Send);
+            Task<object> disable = Task.Run(() => Call(sdk, "DisableActiveResponseNetworkProcess"));
+            Assert.True(disable.Wait(10000));
+            Assert.Equal(-1, disable.Result);
+            Assert.Equal(true, Call(sdk, "ClosePort"));
         }
     }
 }

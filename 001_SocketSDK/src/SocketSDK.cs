@@ -271,9 +271,8 @@ namespace SocketSDK
             LastError = SocketErrorDefine.CommNotComplete;
             bAbort = false;
 
-            // clientSocket must be set by an earlier OpenPort; a null socket here throws instead
-            // of returning false.
-            if (!clientSocket.Connected)
+            // A socket that ClosePort released, or that no OpenPort made, counts as disconnected.
+            if (clientSocket == null || !clientSocket.Connected)
             {
                 LastError = SocketErrorDefine.SocketDisconnectedWhenStartToSend;
                 return false;
@@ -452,7 +451,7 @@ namespace SocketSDK
             LastError = SocketErrorDefine.CommNotComplete;
             bAbort = false;
 
-            if (!clientSocket.Connected)
+            if (clientSocket == null || !clientSocket.Connected)
             {
 
                 LastError = SocketErrorDefine.SocketDisconnectedWhenStartToReceive;
@@ -473,16 +472,23 @@ namespace SocketSDK
             Byte[] buffer = new Byte[512];
             receiveBuffer = "";
             // Receive blocks with no timer or timeout set here; a 512-byte buffer means a longer
-            // reply is cut and the rest stays queued for the next read.
-            if (clientSocket.Receive(buffer) > 0)           
+            // reply is cut and the rest stays queued for the next read. A failed Receive throws to
+            // the caller, after the gate is released.
+            try
             {
-                string[] separatingChars = { "\0" };
-                string strTemp = Encoding.UTF8.GetString(buffer);
-                string[] words = strTemp.Split(separatingChars, StringSplitOptions.RemoveEmptyEntries);
-                if (words.Length > 0)
-                    receiveBuffer += words[0];
+                if (clientSocket.Receive(buffer) > 0)           
+                {
+                    string[] separatingChars = { "\0" };
+                    string strTemp = Encoding.UTF8.GetString(buffer);
+                    string[] words = strTemp.Split(separatingChars, StringSplitOptions.RemoveEmptyEntries);
+                    if (words.Length > 0)
+                        receiveBuffer += words[0];
+                }
             }
-            gate.Release();
+            finally
+            {
+                gate.Release();
+            }
             return bRvalue;
         }
 
@@ -497,7 +503,7 @@ namespace SocketSDK
             LastError = SocketErrorDefine.CommNotComplete;
             bAbort = false;
              
-            if (!clientSocket.Connected)
+            if (clientSocket == null || !clientSocket.Connected)
             {
                 
                 LastError = SocketErrorDefine.SocketDisconnectedWhenStartToReceive;
@@ -540,7 +546,7 @@ namespace SocketSDK
             string[] separatingChars = { "\0" };
             try
             {
-                clientSocket.EndReceive(result);
+                int received = clientSocket.EndReceive(result);
                 // The whole 2048-byte buffer is decoded, so bytes after the reply are zeros that
                 // the split on "\0" drops; only the first non-empty piece is kept.
                 string strTemp=Encoding.UTF8.GetString(packetBuffer);
@@ -548,7 +554,8 @@ namespace SocketSDK
                 string[] words = strTemp.Split(separatingChars,StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length > 0)
                     receiveBuffer += words[0];
-                LastError = SocketErrorDefine.SocketReceiveCommandOK;
+                // No bytes means the printer closed the connection, so the read failed.
+                LastError = received > 0 ? SocketErrorDefine.SocketReceiveCommandOK : SocketErrorDefine.SocketReceiveCommandFail;
             }
             catch (Exception e)
             {
@@ -625,9 +632,17 @@ namespace SocketSDK
             try
             {
                 if (clientSocket == null) return true;                                 
-                clientSocket.Disconnect(false);   
-                clientSocket.Close();
-                clientSocket = null;
+                // Disconnect throws on a socket that never connected or was closed by a timeout;
+                // the socket is released all the same.
+                try
+                {
+                    clientSocket.Disconnect(false);   
+                }
+                finally
+                {
+                    clientSocket.Close();
+                    clientSocket = null;
+                }
                 return true; 
             }
     

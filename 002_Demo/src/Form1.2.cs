@@ -33,13 +33,14 @@ namespace Demo
             this.toolStripContainer1.ContentPanel.Visible = false;
             #region set layout 
             rootLayoutPanel = PanelCenter;
-            // PanelStyle1 stays hidden while its children are sized and restyled, and is shown
-            // again only as the last step. Anything added after that step will lay out in view.
-            PanelStyle1.Visible = false;
             // Every size below is a percentage of PanelStyle1, so it must be docked to Fill on the
             // form before any of those sizes are read.
             this.Controls.Add(PanelStyle1);
             PanelStyle1.Dock = System.Windows.Forms.DockStyle.Fill;
+            // PanelStyle1 stays hidden while its children are sized and restyled, and is shown
+            // again only as the last step. Anything added after that step will lay out in view.
+            // It is hidden only once docked, since a hidden control keeps its old size.
+            PanelStyle1.Visible = false;
             PanelStyle1.Style.BackColor = Color.FromArgb(239, 239, 239);
             PanelStyle1.Style.BackColor2 = Color.FromArgb(239, 239, 239);
             PanelStyle1.Text = "";

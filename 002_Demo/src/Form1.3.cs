@@ -350,6 +350,7 @@ namespace Demo
 
 
                 DisposeControl(p);
+                p.Dispose();
             }
             foreach (Control newObject in newObjectList)
             {
@@ -634,8 +635,8 @@ namespace Demo
             ctrl.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.listenAllKey);
             ctrl.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listenAllKey);
 
-            ctrl.KeyUp -= new KeyEventHandler(this.listenAllKey);
-            ctrl.KeyUp += new KeyEventHandler(this.listenAllKey);
+            ctrl.KeyUp -= new KeyEventHandler(this.listenAllKeyUp);
+            ctrl.KeyUp += new KeyEventHandler(this.listenAllKeyUp);
             foreach (Control c in ctrl.Controls)
             {
                 AssignListenKeyEvent(c);
@@ -787,6 +788,13 @@ namespace Demo
                     }
                 }
             }
+        }
+
+        // Releasing V pastes nothing more: Ctrl+V pastes on the key's press alone.
+        private void listenAllKeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.V)
+                listenAllKey(sender, e);
         }
 
         private void txtMouseMove(object sender, MouseEventArgs e)

@@ -39,6 +39,8 @@ namespace Demo {
                                 if (null!=activeDrawPanel&&(lineControl != activeDrawPanel)) {
                                     if (activeDrawPanel.Controls.Count>0) {
                                         activeDrawPanel.Controls.Remove(addToActiveDrawPanelControl);
+                                        if (null!=addToActiveDrawPanelControl)
+                                            addToActiveDrawPanelControl.Dispose();
                                         AdjustDrawPanelObjectWidth(activeDrawPanel);
                                         addToActiveDrawPanelControl=null;
                                     }
@@ -152,8 +154,8 @@ namespace Demo {
                     if (null!=activeDrawPanel) {
                         if (activeDrawPanel.Controls.Count>0) {
                             activeDrawPanel.Controls.Remove(addToActiveDrawPanelControl);
-                            // This disposes the preview when the mouse leaves all lines. This is
-                            // unlike the line-switch path above, which only removes it.
+                            // This disposes the preview when the mouse leaves all lines, as the
+                            // line-switch path above does.
                             addToActiveDrawPanelControl.Dispose();
                             AdjustDrawPanelObjectWidth(activeDrawPanel);
                             addToActiveDrawPanelControl=null;
@@ -195,6 +197,8 @@ namespace Demo {
                 if (null!=activeDrawPanel) {
                     if (activeDrawPanel.Controls.Count>0) {
                         activeDrawPanel.Controls.Remove(addToActiveDrawPanelControl);
+                        if (null!=addToActiveDrawPanelControl)
+                            addToActiveDrawPanelControl.Dispose();
                         AdjustDrawPanelObjectWidth(activeDrawPanel);
                         addToActiveDrawPanelControl=null;
                     }
@@ -202,6 +206,7 @@ namespace Demo {
                 }
                 rootLayoutPanel.Controls.Remove(newObject);
                 newObjectList.Remove(newObject);
+                newObject.Dispose();
             }
         }
 
@@ -527,7 +532,8 @@ namespace Demo {
             float middle = planHeight;
             int count = 0;
             while (begin > end) {
-                Font f = new Font(new FontFamily(ft.Name), middle, ft.Style);
+                FontFamily family = new FontFamily(ft.Name);
+                Font f = new Font(family, middle, ft.Style);
                 Graphics g = button1.CreateGraphics();
                 // Measures a sample that reaches both above and below the normal letter body, so
                 // the fitted size leaves room for accents and descenders. The larger of this
@@ -549,14 +555,14 @@ namespace Demo {
                     if (end != middle) count = 0;
                     end = middle; 
                 }
-                // On exit the font for the final probe is not disposed, because break jumps past
-                // the Dispose call. The returned middle is the last size probed, not a midpoint
-                // that was newly computed.
+                // Each probe's font and family are disposed, the last one too. The returned middle
+                // is the last size probed, not a midpoint that was newly computed.
+                f.Dispose();
+                family.Dispose();
                 if (begin < end||count>1) {
                     break;
                 }
                 middle = (begin + end) / 2;
-                f.Dispose();
             }
             return middle;
         }
@@ -571,7 +577,8 @@ namespace Demo {
                 fDlg.StartPosition = FormStartPosition.CenterParent;
                 // The dialog is opened at a fixed size of 14 only to preview the typeface. The
                 // size actually used is fitted to the line height afterwards.
-                fDlg.Font = new Font(wTB.Font.Name, 14, wTB.Font.Style);
+                Font previewFont = new Font(wTB.Font.Name, 14, wTB.Font.Style);
+                fDlg.Font = previewFont;
                 if (fDlg.ShowDialog() == DialogResult.OK) {
                     printAgain = 0;
                     // Fitting uses the screen line height MULTI_LINE_HIGH. The chosen font becomes
@@ -581,6 +588,8 @@ namespace Demo {
                     createTextInitFont = wTB.Font;
                 }
                 g.Dispose();
+                fDlg.Dispose();
+                previewFont.Dispose();
             }
         }
 
@@ -796,6 +805,10 @@ namespace Demo {
                         else pn.Tag = 0f;
                     }
                 }
+                // A single line gets its share once; a second pass would read that share as its
+                // length.
+                if (alonePrintIndex != -1)
+                    break;
             }
             return maxLength;
         }

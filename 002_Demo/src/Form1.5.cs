@@ -255,6 +255,7 @@ namespace Demo
                                 WriteNodeValue(newNode, "Selected", "false");
                                 SaveInRibbonLayout(newDoc, item, targetWintext, newNode, tempP);
                                 labelNode.AppendChild(newNode);
+                                tempWintext.Dispose();
                             }
                             else
                             if (targetContorl is PictureBox)
@@ -378,10 +379,9 @@ namespace Demo
                     break;
             }
 
-            // The active path is set before the save, so if Save throws it already points at the
-            // new file.
-            activeFilePath = ezpxSaveFileDialog.FileName;//改變使用中的檔名
+            // The active path is set once the save has worked.
             newDoc.Save(ezpxSaveFileDialog.FileName);//儲存文件
+            activeFilePath = ezpxSaveFileDialog.FileName;//改變使用中的檔名
             // The app settings file is rewritten only when the folder changes, which keeps the
             // last used folder for the next dialog.
             if (Path.GetDirectoryName(ezpxSaveFileDialog.FileName) != ezpxFilePath)

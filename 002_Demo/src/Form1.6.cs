@@ -60,7 +60,15 @@ namespace Demo
 
 
                 XmlDocument doc = new XmlDocument();
-                doc.Load(ezpxOpenFileDialog.FileName);
+                try
+                {
+                    doc.Load(ezpxOpenFileDialog.FileName);
+                }
+                catch (XmlException)
+                {
+                    System.Windows.Forms.MessageBox.Show(LocRM.GetString("FileFormatError"), LocRM.GetString("Error"));
+                    return;
+                }
                 XmlNode printjob = doc.SelectSingleNode(@"PrintJob");
                 XmlNode label = doc.SelectSingleNode(@"PrintJob/Label/qlabel");
                 XmlNode setup = doc.SelectSingleNode(@"PrintJob/Setup");
@@ -313,6 +321,7 @@ namespace Demo
                 {
                     Debug.WriteLine("open error!");
                     Cursor = m_Cursor;
+                    System.Windows.Forms.MessageBox.Show(LocRM.GetString("FileFormatError"), LocRM.GetString("Error"));
                 }
             }
         }
@@ -793,6 +802,10 @@ namespace Demo
                 System.Diagnostics.Process.Start(Path.GetFullPath(path));
             }
             catch (FileNotFoundException)
+            {
+            }
+            // A missing manual, or one that no program opens, fails as Win32Exception.
+            catch (Win32Exception)
             {
             }
         }

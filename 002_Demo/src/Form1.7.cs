@@ -473,7 +473,7 @@ namespace Demo
             gInfo.m_Printjob.Setup.Position = 0;
             gInfo.m_Printjob.Setup.FeedLength = 0;
             gInfo.m_Printjob.Setup.LabelLength = (int)MaxReachY;
-            gInfo.m_Printjob.Setup.LabelWidth = (int)PrintFm.printTemplateWidth;
+            gInfo.m_Printjob.Setup.LabelWidth = (int)pWidth;
         }
         public static long IP2Long(string ip)
         {
@@ -655,9 +655,10 @@ namespace Demo
                 case WORKPORTS.P_LAN:
                     gInfo.SetConnectType(CommunicationType.COMMUNICATION_NETWORK);
                     gInfo.m_Printjob.NetworkIPAddress = IP2Long(PrintFm.lanAddress);
-                    // Here the port string goes to Convert.ToInt32 directly, so a port that is
-                    // empty or not a number throws.
-                    gInfo.m_Printjob.NetworkPort = System.Convert.ToInt32(PrintFm.lanPort);
+                    // A port that is empty or not a number becomes 0, which no printer answers.
+                    int lanPortNo;
+                    int.TryParse(PrintFm.lanPort, out lanPortNo);
+                    gInfo.m_Printjob.NetworkPort = lanPortNo;
                     break;
                 default:
                     gInfo.SetConnectType(CommunicationType.COMMUNICATION_USB);
@@ -758,7 +759,8 @@ namespace Demo
             else
             {
                 string sErr = "Fail To Print";
-                MessageBox.Show(this, sErr, this.Text, MessageBoxButtons.OK);
+                // The message is shown on the form's own thread, which pumps messages meanwhile.
+                Invoke((MethodInvoker)delegate { MessageBox.Show(this, sErr, this.Text, MessageBoxButtons.OK); });
                 bPrinterEnable = false;
             }
             commEndx.Set();

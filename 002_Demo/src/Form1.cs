@@ -349,7 +349,10 @@ namespace Demo
             tempDoc.Load(String.Format("{0}/Template.xml", Application.StartupPath));
 
             if (swKey1 != null)
+            {
                 GoLabelFilePath = (string)swKey1.GetValue("");
+                swKey1.Close();
+            }
 
 
             // The print form starts with USB as its active port.

@@ -115,7 +115,8 @@ namespace Demo
             // BeginConnect on it, and that throws.
             if (clientSocket == null || clientSocket.Connected != true)
             {
-
+                // A socket left by a refused or timed-out connect is released before it is replaced.
+                if (clientSocket != null) clientSocket.Close();
                 clientSocket = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork,
                                             System.Net.Sockets.SocketType.Stream,
                                             System.Net.Sockets.ProtocolType.IP);
@@ -126,7 +127,9 @@ namespace Demo
                 }
             }
 
-            IPAddress IPA = IPAddress.Parse(NetworkIP);
+            // Only a numeric address is taken; anything else leaves IPA null.
+            IPAddress IPA;
+            if (!IPAddress.TryParse(NetworkIP, out IPA)) IPA = null;
 
             if (IPA == null)
             {
@@ -212,7 +215,7 @@ namespace Demo
             LastError = SocketErrorDefine.CommNotComplete;
             bAbort = false;
 
-            if (clientSocket.Connected != true)
+            if (clientSocket == null || clientSocket.Connected != true)
             {
                 LastError = SocketErrorDefine.SocketDisconnectedWhenStartToSend;
                 return false;
@@ -259,11 +262,11 @@ namespace Demo
             bool bReturn = false;
             // This send timeout is overwritten by timeoutInterval in SetupClientSocketSend before
             // the data is sent.
-            clientSocket.SendTimeout = 60000; //60s
+            if (clientSocket != null) clientSocket.SendTimeout = 60000; //60s
             LastError = SocketErrorDefine.CommNotComplete;
             bAbort = false;
 
-            if (clientSocket.Connected != true)
+            if (clientSocket == null || clientSocket.Connected != true)
             {
                 LastError = SocketErrorDefine.SocketDisconnectedWhenStartToSend;
                 return false;
@@ -374,7 +377,7 @@ namespace Demo
             LastError = SocketErrorDefine.CommNotComplete;
             bAbort = false;
 
-            if (clientSocket.Connected != true)
+            if (clientSocket == null || clientSocket.Connected != true)
             {
                 LastError = SocketErrorDefine.SocketDisconnectedWhenStartToReceive;
                 return false;
@@ -398,20 +401,27 @@ namespace Demo
             receiveBuffer = "";
 
             // Unlike ReadString, this is a plain blocking Receive with no timer or worker thread,
-            // so it waits as long as the socket's receive timeout allows while holding the gate.
-            int i = clientSocket.Receive(data);
-            if (i > 0)
+            // so it waits as long as the socket's receive timeout allows while holding the gate;
+            // a failed Receive throws to the caller after the gate is released.
+            try
             {
-                string[] sSplit = { "\0" };
-                string sTemp = System.Text.Encoding.UTF8.GetString(data);
-                string[] aString = sTemp.Split(sSplit, System.StringSplitOptions.RemoveEmptyEntries);
+                int i = clientSocket.Receive(data);
+                if (i > 0)
+                {
+                    string[] sSplit = { "\0" };
+                    string sTemp = System.Text.Encoding.UTF8.GetString(data);
+                    string[] aString = sTemp.Split(sSplit, System.StringSplitOptions.RemoveEmptyEntries);
 
-                // The 512-byte array is new and zero-filled, so the first non-empty piece split on
-                // NUL is the received text; if the data begins with NUL, the piece after it is
-                // used.
-                if (aString.Length > 0) receiveBuffer += aString[0];
+                    // The 512-byte array is new and zero-filled, so the first non-empty piece split on
+                    // NUL is the received text; if the data begins with NUL, the piece after it is
+                    // used.
+                    if (aString.Length > 0) receiveBuffer += aString[0];
+                }
             }
-            gate.Release();
+            finally
+            {
+                gate.Release();
+            }
             // Always returns false; callers should check GetReceiveString for the result.
             return bReturn;
         }
@@ -423,7 +433,7 @@ namespace Demo
             LastError = SocketErrorDefine.CommNotComplete;
             bAbort = false;
 
-            if (clientSocket.Connected != true)
+            if (clientSocket == null || clientSocket.Connected != true)
             {
                 LastError = SocketErrorDefine.SocketDisconnectedWhenStartToReceive;
                 return false;
@@ -467,7 +477,7 @@ namespace Demo
             string[] sSplit = { "\0" };
             try
             {
-                clientSocket.EndReceive(result);
+                int received = clientSocket.EndReceive(result);
                 // The whole 2048-byte buffer is decoded and only the text up to the first NUL is
                 // kept, which is why the buffer is cleared before each read; a reply that itself
                 // contains NUL is cut there.
@@ -476,7 +486,8 @@ namespace Demo
 
                 if (aString.Length > 0) receiveBuffer += aString[0];
 
-                LastError = SocketErrorDefine.SocketReceiveCommandOK;
+                // No bytes means the printer closed the connection, so the read failed.
+                LastError = received > 0 ? SocketErrorDefine.SocketReceiveCommandOK : SocketErrorDefine.SocketReceiveCommandFail;
             }
             catch (Exception err)
             {
@@ -544,11 +555,19 @@ namespace Demo
             {
                 // A null socket counts as already closed, so ClosePort can be called repeatedly.
                 if (clientSocket == null) return (true);
-                clientSocket.Disconnect(false);
-                clientSocket.Close();
-                // Clearing the field makes the next OpenPort create a new socket, since a closed
-                // or disconnected socket cannot connect again.
-                clientSocket = null;
+                // Disconnect throws on a socket that never connected or was closed by a timeout;
+                // the socket is released all the same.
+                try
+                {
+                    clientSocket.Disconnect(false);
+                }
+                finally
+                {
+                    clientSocket.Close();
+                    // Clearing the field makes the next OpenPort create a new socket, since a
+                    // closed or disconnected socket cannot connect again.
+                    clientSocket = null;
+                }
                 return true;
             }
             catch (Exception err)
