@@ -128,6 +128,14 @@ namespace Tests
                     Assert.True(int.Parse(turned[1]) > 0 && int.Parse(turned[2]) > 0);
                     Assert.Equal("2", turned[6]);
                     Assert.Contains(texts, l => l.TrimEnd().EndsWith(",FIRST"));
+                    // One line for every ribbon: each copy is that line, turned and printed as it is.
+                    Ui.Get<List<RadioButton>>(form, "copyRadioButtonList")[2].Checked = true;
+                    printer.Received.Clear();
+                    Ui.Get<Button>(form, "btnPrintX").PerformClick();
+                    Ui.Pump(300);
+                    texts = printer.Received.Single().Split('\n').Where(l => l.StartsWith("AT,")).ToArray();
+                    Assert.Equal(lines.Count, texts.Length);
+                    Assert.All(texts, l => Assert.Equal("2", l.Split(',')[6]));
                     form.Close();
                 });
         }

@@ -210,26 +210,27 @@ namespace Demo
                         {
                             case 0:
                                 // The bitmap constructor scales the resource to exactly one slot
-                                // wide and the full panel height, ignoring its aspect ratio.
-                                lImage = new System.Drawing.Bitmap(Properties.Resources.newFile, i_width, PanelTopCenter.Height);
+                                // wide and the full panel height, ignoring its aspect ratio; each
+                                // resource read is a new bitmap, released once scaled.
+                                using (System.Drawing.Image source = Properties.Resources.newFile) lImage = new System.Drawing.Bitmap(source, i_width, PanelTopCenter.Height);
                                 lItem.Click -= new System.EventHandler(this.新增NToolStripButton_Click);
                                 lItem.Click += new System.EventHandler(this.新增NToolStripButton_Click);
                                 lItem.Tooltip = LocRM.GetString("新增NToolStripButton.Text");                                 
                                 break;
                             case 1:
-                                lImage = new System.Drawing.Bitmap(Properties.Resources.openFile,i_width, PanelTopCenter.Height);
+                                using (System.Drawing.Image source = Properties.Resources.openFile) lImage = new System.Drawing.Bitmap(source, i_width, PanelTopCenter.Height);
                                 lItem.Click -= new System.EventHandler(this.OpenToolStripButton_Click);
                                 lItem.Click += new System.EventHandler(this.OpenToolStripButton_Click);
                                 lItem.Tooltip = LocRM.GetString("開啟OToolStripButton.Text");                                 
                                 break;
                             case 2:
-                                lImage = new System.Drawing.Bitmap(Properties.Resources.saveFile, i_width, PanelTopCenter.Height);
+                                using (System.Drawing.Image source = Properties.Resources.saveFile) lImage = new System.Drawing.Bitmap(source, i_width, PanelTopCenter.Height);
                                 lItem.Click -= new System.EventHandler(this.SaveToolStripButton_Click);
                                 lItem.Click += new System.EventHandler(this.SaveToolStripButton_Click);
                                 lItem.Tooltip = LocRM.GetString("儲存SToolStripButton.Text");                                 
                                 break;
                             case 3:
-                                lImage = new System.Drawing.Bitmap(Properties.Resources.InsertPicture, i_width, PanelTopCenter.Height);
+                                using (System.Drawing.Image source = Properties.Resources.InsertPicture) lImage = new System.Drawing.Bitmap(source, i_width, PanelTopCenter.Height);
                                 // The picture button runs NewObject_MouseDown on MouseUp, while
                                 // the text button runs it on MouseDown as well as on Click.
                                 lItem.MouseUp -= new MouseEventHandler(this.NewObject_MouseDown);
@@ -237,7 +238,7 @@ namespace Demo
                                 lItem.Tooltip = LocRM.GetString("toolStripButtonPicture.Text");
                                 break;
                             default:
-                                lImage = new System.Drawing.Bitmap(Properties.Resources.InsertText, i_width, PanelTopCenter.Height);
+                                using (System.Drawing.Image source = Properties.Resources.InsertText) lImage = new System.Drawing.Bitmap(source, i_width, PanelTopCenter.Height);
                                 lItem.Click -= new System.EventHandler(this.toolStripButtonWinText_Click);
                                 lItem.Click += new System.EventHandler(this.toolStripButtonWinText_Click);
                                 lItem.MouseDown -= new MouseEventHandler(this.NewObject_MouseDown);

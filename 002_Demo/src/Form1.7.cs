@@ -54,8 +54,8 @@ namespace Demo
             for (int i = 0; i < multiLineList.Count; i++)
             {
                 Panel multiLine = multiLineList[i];
-                // When alonePrintIndex is not -1, every pass lays out that same panel, while the
-                // rotate and printable checkboxes are still read from multiLineList[i].
+                // When alonePrintIndex is not -1, every pass lays out that same panel, with its own
+                // rotate and printable checkboxes.
                 if (alonePrintIndex == -1)
                 {
                     multiLine = multiLineList[i];
@@ -71,7 +71,7 @@ namespace Demo
                 int curLabelIndex = multiLineList.Count - i - 1;
                 // A checkbox tagged LINEROTATE sets the rotation. Any other checkbox sets
                 // printable. If there are several, the last one wins.
-                foreach (Control lcheck in multiLineList[i].Controls)
+                foreach (Control lcheck in multiLine.Controls)
                 {
                     if (lcheck is CheckBox)
                     {
