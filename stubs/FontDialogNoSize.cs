@@ -1,5 +1,5 @@
 // Stand-in for CustomFontDialog.FontDialogNoSize, a font dialog without a size choice that
-// cannot be had here. Written from its one caller in 002_Demo: it lists the installed faces and
+// cannot be had here. Written from its one caller in Demo: it lists the installed faces and
 // the styles, shows a sample, and hands back the chosen face and style in Font on OK.
 using System;
 using System.Drawing;
