@@ -848,7 +848,7 @@ namespace Demo
             resources.GetString("languageComboBox.Items9")});
             this.languageComboBox.Name = "languageComboBox";
             resources.ApplyResources(this.languageComboBox, "languageComboBox");
-            this.languageComboBox.SelectedIndexChanged += new System.EventHandler(this.toolStripComboBox1_SelectedIndexChanged);
+            this.languageComboBox.SelectedIndexChanged += new System.EventHandler(this.languageComboBox_SelectedIndexChanged);
             // 
             // picContextMenuStrip
             // 

@@ -105,7 +105,7 @@ namespace Demo
             comboBoxExLanguage.Left = PanelStyle1.Width * 80 / 100;
             // The font size is taken from the box height minus 2 pixels, so the text fits inside
             // the border.
-            comboBoxExLanguage.Font = new System.Drawing.Font(new System.Drawing.FontFamily(comboBoxExLanguage.Font.Name), GetFontemSize(comboBoxExLanguage.Font, (PanelStyle1.Height * 4 / 100 - 2), System.Drawing.RotateFlipType.RotateNoneFlipNone), comboBoxExLanguage.Font.Style);
+            comboBoxExLanguage.Font = new System.Drawing.Font(new System.Drawing.FontFamily(comboBoxExLanguage.Font.Name), GetFontEmSize(comboBoxExLanguage.Font, (PanelStyle1.Height * 4 / 100 - 2), System.Drawing.RotateFlipType.RotateNoneFlipNone), comboBoxExLanguage.Font.Style);
             comboBoxExLanguage.ForeColor = Color.FromArgb(87, 85, 84);
             comboBoxExLanguage.BackColor = Color.White;
             DevComponents.DotNetBar.Rendering.LinearGradientColorTable GradientColorTable =
@@ -160,7 +160,7 @@ namespace Demo
             labelExit.Left = pictureProgramName.Left;
             labelExit.Text = LocRM.GetString("program.Exit");
             // The font size is taken from 80% of the label height.
-            labelExit.Font = new System.Drawing.Font(new System.Drawing.FontFamily(labelExit.Font.Name), GetFontemSize(labelExit.Font, (labelExit.Height * 80 / 100), System.Drawing.RotateFlipType.RotateNoneFlipNone), labelExit.Font.Style);
+            labelExit.Font = new System.Drawing.Font(new System.Drawing.FontFamily(labelExit.Font.Name), GetFontEmSize(labelExit.Font, (labelExit.Height * 80 / 100), System.Drawing.RotateFlipType.RotateNoneFlipNone), labelExit.Font.Style);
             labelExit.Visible = true;
             labelExit.BackColor = PanelTopLeft.Style.BackColor;            
 
@@ -259,7 +259,7 @@ namespace Demo
             btnPrintX.Height = PanelBottom.Height * 54 / 100;
             btnPrintX.Top = (PanelBottom.Height - btnPrintX.Height)/2;
             btnPrintX.ForeColor = System.Drawing.Color.White;
-            btnPrintX.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrintX.Font.Name), GetFontemSize(btnPrintX.Font, (btnPrintX.Height / 2), System.Drawing.RotateFlipType.RotateNoneFlipNone), btnPrintX.Font.Style);                       
+            btnPrintX.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrintX.Font.Name), GetFontEmSize(btnPrintX.Font, (btnPrintX.Height / 2), System.Drawing.RotateFlipType.RotateNoneFlipNone), btnPrintX.Font.Style);                       
             btnPrintX.Text = LocRM.GetString("Btn_Print.Text");                       
             btnPrintX.BackColor = System.Drawing.Color.White;
             // The icon is a square half as tall as the button.
@@ -276,7 +276,7 @@ namespace Demo
             // both are 54% of the bottom bar.
             btnPrinterSetupX.Top = (PanelBottom.Height - btnPrintX.Height) / 2;
             btnPrinterSetupX.ForeColor = System.Drawing.Color.White;
-            btnPrinterSetupX.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontemSize(btnPrinterSetupX.Font, (btnPrinterSetupX.Height / 2), System.Drawing.RotateFlipType.RotateNoneFlipNone), btnPrinterSetupX.Font.Style);            
+            btnPrinterSetupX.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontEmSize(btnPrinterSetupX.Font, (btnPrinterSetupX.Height / 2), System.Drawing.RotateFlipType.RotateNoneFlipNone), btnPrinterSetupX.Font.Style);            
             btnPrinterSetupX.Text = LocRM.GetString("Btn_PrintSetting.Text");                        
             btnPrinterSetupX.BackColor = System.Drawing.Color.White;
             btnPrinterSetupX.ImageFixedSize = new Size(btnPrintX.Height / 2, btnPrintX.Height / 2);
@@ -298,7 +298,7 @@ namespace Demo
             labelItem1.BackColor = PanelBottom.Style.BackColor;
             labelItem1.ForeColor = Color.FromArgb(230, 1, 44); 
             // The three status labels share a font sized to 1/7 of the bottom bar height.
-            labelItem1.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontemSize(btnPrinterSetupX.Font, PanelBottom.Height / 7, System.Drawing.RotateFlipType.RotateNoneFlipNone ), btnPrinterSetupX.Font.Style);
+            labelItem1.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontEmSize(btnPrinterSetupX.Font, PanelBottom.Height / 7, System.Drawing.RotateFlipType.RotateNoneFlipNone ), btnPrinterSetupX.Font.Style);
             // The printer prompt is written only while the DPI status text is empty or null, so a
             // status that is already shown is not overwritten.
             if ((( this.DPIToolStripStatusLabel.Text == null)||( this.DPIToolStripStatusLabel.Text == "")))
@@ -310,14 +310,14 @@ namespace Demo
 
             labelItem2.BackColor = PanelBottom.Style.BackColor;
             labelItem2.ForeColor = Color.FromArgb(230, 1, 44);
-            labelItem2.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontemSize(btnPrinterSetupX.Font, PanelBottom.Height / 7, System.Drawing.RotateFlipType.RotateNoneFlipNone ), btnPrinterSetupX.Font.Style);
+            labelItem2.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontEmSize(btnPrinterSetupX.Font, PanelBottom.Height / 7, System.Drawing.RotateFlipType.RotateNoneFlipNone ), btnPrinterSetupX.Font.Style);
             labelItem2.Text = LocRM.GetString("toolStripStatusLabel1.Text");
             labelItem2.Left = labelItem1.Left;
             labelItem2.Top = PanelBottom.Height * 42 / 100;
 
             labelItem3.BackColor = PanelBottom.Style.BackColor;
             labelItem3.ForeColor = Color.FromArgb(230, 1, 44);
-            labelItem3.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontemSize(btnPrinterSetupX.Font, PanelBottom.Height / 7, System.Drawing.RotateFlipType.RotateNoneFlipNone), btnPrinterSetupX.Font.Style);
+            labelItem3.Font = new System.Drawing.Font(new System.Drawing.FontFamily(btnPrinterSetupX.Font.Name), GetFontEmSize(btnPrinterSetupX.Font, PanelBottom.Height / 7, System.Drawing.RotateFlipType.RotateNoneFlipNone), btnPrinterSetupX.Font.Style);
             labelItem3.Left = labelItem1.Left;
             labelItem3.Top = PanelBottom.Height * 56 / 100;
 

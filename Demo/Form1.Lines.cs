@@ -391,17 +391,17 @@ namespace Demo
                 printActiveCheckBoxList.Add(chk);
 
                 //這是單行的畫布，上面可以放很多個新物件，用來DrAW
-                Panel fromp = new Panel();
-                fromp.BackColor = Color.White;
-                fromp.Height = MULTI_LINE_HIGH;
-                fromp.Left = chk.Left + chk.Size.Width + 10;
-                fromp.Size = new Size(rootLayoutPanel.Size.Width * 90 / 100 - fromp.Left, MULTI_LINE_HIGH);
-                fromp.Top = 0;
-                fromp.Name = "drawPanel" + multiLineList.Count;
+                Panel drawPanel = new Panel();
+                drawPanel.BackColor = Color.White;
+                drawPanel.Height = MULTI_LINE_HIGH;
+                drawPanel.Left = chk.Left + chk.Size.Width + 10;
+                drawPanel.Size = new Size(rootLayoutPanel.Size.Width * 90 / 100 - drawPanel.Left, MULTI_LINE_HIGH);
+                drawPanel.Top = 0;
+                drawPanel.Name = "drawPanel" + multiLineList.Count;
                 // The draw panel's Tag holds a float offset, starting at 0.
-                fromp.Tag = 0f; //article offset
-                fromp.MouseDown += new System.Windows.Forms.MouseEventHandler(DrawPanel_MouseDown);
-                p.Controls.Add(fromp);
+                drawPanel.Tag = 0f; //article offset
+                drawPanel.MouseDown += new System.Windows.Forms.MouseEventHandler(DrawPanel_MouseDown);
+                p.Controls.Add(drawPanel);
 
                 rootLayoutPanel.Controls.Add(p);
                 multiLineList.Add(p);
@@ -410,7 +410,7 @@ namespace Demo
                 rotatechk.AutoSize = true;
                 rotatechk.Appearance = Appearance.Button;
                 rotatechk.Image = global::Demo.Properties.Resources.Icons_Qlabel_rotate_180o;
-                rotatechk.Location = new Point(fromp.Right + 5, fromp.Top + (fromp.Height - rotatechk.Height) / 2);
+                rotatechk.Location = new Point(drawPanel.Right + 5, drawPanel.Top + (drawPanel.Height - rotatechk.Height) / 2);
                 // The LINEROTATE tag tells the rotate button apart from the print checkbox,
                 // although both share Chk_CheckedChanged.
                 rotatechk.Tag = LINEROTATE;
@@ -445,7 +445,7 @@ namespace Demo
                 allRadioButton.AutoSize = true; //自动变为选项的大小
                 allRadioButton.Text = LocRM.GetString("copyRadio.Text");
                 allRadioButton.AutoSize = true;
-                allRadioButton.CheckedChanged += new System.EventHandler(CopyRadio_CheckedChanged4);
+                allRadioButton.CheckedChanged += new System.EventHandler(CopyRadio_CheckedChanged);
                 // Tag -1 marks the "all lines" choice. Tags 0 to 3 select a single line and are
                 // copied into alonePrintIndex.
                 allRadioButton.Tag = -1;
@@ -465,7 +465,7 @@ namespace Demo
                     radio.Text = totallines.ToString();
 
                     radio.Size = new System.Drawing.Size(20, 20);
-                    radio.CheckedChanged += new System.EventHandler(CopyRadio_CheckedChanged4);
+                    radio.CheckedChanged += new System.EventHandler(CopyRadio_CheckedChanged);
                     radio.Tag = totallines;
                     radioPanel.Controls.Add(radio);
                     copyRadioButtonList.Add(radio);
@@ -510,7 +510,7 @@ namespace Demo
             printAgain = 0;
         }
 
-        private void CopyRadio_CheckedChanged4(object sender, EventArgs e)
+        private void CopyRadio_CheckedChanged(object sender, EventArgs e)
         {
             // The radio's Tag is unboxed as an int, so every copy radio must carry an int Tag.
             alonePrintIndex = (int)((RadioButton)sender).Tag;
@@ -678,9 +678,9 @@ namespace Demo
                 wintextForObject.Height = MULTI_LINE_HIGH;
 
                 if (createTextInitFont != null)
-                    wintextForObject.Font = new Font(new System.Drawing.FontFamily(createTextInitFont.Name), GetFontemSize(createTextInitFont, MULTI_LINE_HIGH, ((MouseTag)wintextForObject.Tag).rotate), createTextInitFont.Style);
+                    wintextForObject.Font = new Font(new System.Drawing.FontFamily(createTextInitFont.Name), GetFontEmSize(createTextInitFont, MULTI_LINE_HIGH, ((MouseTag)wintextForObject.Tag).rotate), createTextInitFont.Style);
                 else
-                    wintextForObject.Font = new Font(new System.Drawing.FontFamily(wintextForObject.Font.Name), GetFontemSize(wintextForObject.Font, MULTI_LINE_HIGH, ((MouseTag)wintextForObject.Tag).rotate), wintextForObject.Font.Style);
+                    wintextForObject.Font = new Font(new System.Drawing.FontFamily(wintextForObject.Font.Name), GetFontEmSize(wintextForObject.Font, MULTI_LINE_HIGH, ((MouseTag)wintextForObject.Tag).rotate), wintextForObject.Font.Style);
 
                 wintextForObject.Left = 0;
                 wintextForObject.Top = 0;
@@ -700,7 +700,7 @@ namespace Demo
                 WintextTextBox from = (WintextTextBox)((TextBox)newObject).Tag;
                 wintextForObject.AutoSize = false;
                 wintextForObject.Height = MULTI_LINE_HIGH;
-                wintextForObject.Font = new Font(new System.Drawing.FontFamily(from.Font.Name), GetFontemSize(from.Font, MULTI_LINE_HIGH, ((MouseTag)from.Tag).rotate), from.Font.Style);
+                wintextForObject.Font = new Font(new System.Drawing.FontFamily(from.Font.Name), GetFontEmSize(from.Font, MULTI_LINE_HIGH, ((MouseTag)from.Tag).rotate), from.Font.Style);
                 wintextForObject.Left = 0;
                 wintextForObject.Top = 0;
                 wintextForObject.Width = MULTI_LINE_HIGH;
@@ -856,7 +856,7 @@ namespace Demo
         {
         }
 
-        private void PicTramsforRotate(object sender)
+        private void PicTransformRotate(object sender)
         {
             System.Windows.Forms.PictureBox tmp = (PictureBox)sender;
             // Only pictures loaded from an existing file are reloaded. The image is reloaded from
@@ -872,14 +872,14 @@ namespace Demo
 
 
             //找回重設縮放前的圖型大小
-            float ISO = 0;
+            float resizeRatio = 0;
             if (((MouseTag)tmp.Tag).rotate == RotateFlipType.Rotate270FlipNone)
             {
                 // For a 270-degree rotation the bitmap's width becomes its displayed height, so
                 // the box width comes from the image height scaled by the same factor. For
-                // example, a 400x200 image in a box 100 high gives ISO 4 and width 50.
-                ISO = (float)tmp.Image.Width / (float)tmp.Height;
-                tmp.Width = (int)((float)tmp.Image.Height / ISO);
+                // example, a 400x200 image in a box 100 high gives resizeRatio 4 and width 50.
+                resizeRatio = (float)tmp.Image.Width / (float)tmp.Height;
+                tmp.Width = (int)((float)tmp.Image.Height / resizeRatio);
 
                 tmp.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
             }
@@ -887,9 +887,9 @@ namespace Demo
             {
 
                 // Otherwise the aspect ratio is kept at the current height. For example, a 400x200
-                // image in a box 50 high gives ISO 4 and width 100.
-                ISO = (float)tmp.Image.Height / (float)tmp.Height;
-                tmp.Width = (int)((float)tmp.Image.Width / ISO);
+                // image in a box 50 high gives resizeRatio 4 and width 100.
+                resizeRatio = (float)tmp.Image.Height / (float)tmp.Height;
+                tmp.Width = (int)((float)tmp.Image.Width / resizeRatio);
 
                 tmp.Image.RotateFlip(RotateFlipType.RotateNoneFlipNone);
 

@@ -52,7 +52,7 @@ namespace Demo {
                     }
                 }
                 if (MouseButtons.Right == Control.MouseButtons) {
-                    ExitCreateObjctMode();
+                    ExitCreateObjectMode();
                     return;
                 }
                 if (CanMountNewObject) {
@@ -76,8 +76,8 @@ namespace Demo {
                         }
                         // The child index is only reset when the slot changes, so the line is not
                         // re-laid out on every tick.
-                        if (tempOnjectIndexOnDrawPanel != nOpIndex) {
-                            tempOnjectIndexOnDrawPanel = nOpIndex;
+                        if (tempObjectIndexOnDrawPanel != nOpIndex) {
+                            tempObjectIndexOnDrawPanel = nOpIndex;
                             activeDrawPanel.Controls.SetChildIndex(addToActiveDrawPanelControl, nOpIndex);
                             AdjustDrawPanelObjectWidth(activeDrawPanel);
                         }
@@ -110,7 +110,7 @@ namespace Demo {
                                 originDrawPanel.Add(new Point(control.Left, control.Top));
                                 sizeDrawPanel.Add(new Size(control.Width, control.Height));
                             }
-                            tempOnjectIndexOnDrawPanel = nOpIndex;
+                            tempObjectIndexOnDrawPanel = nOpIndex;
                             activeDrawPanel.Controls.Add(pB);
                             activeDrawPanel.Controls.SetChildIndex(addToActiveDrawPanelControl, nOpIndex);
                             AdjustDrawPanelObjectWidth(activeDrawPanel);
@@ -126,7 +126,7 @@ namespace Demo {
                                 originDrawPanel.Add(new Point(control.Left, control.Top));
                                 sizeDrawPanel.Add(new Size(control.Width, control.Height));
                             }
-                            tempOnjectIndexOnDrawPanel = nOpIndex;
+                            tempObjectIndexOnDrawPanel = nOpIndex;
                             activeDrawPanel.Controls.Add(wtTB);
                             activeDrawPanel.Controls.SetChildIndex(addToActiveDrawPanelControl, nOpIndex);
                             AdjustDrawPanelObjectWidth(activeDrawPanel);
@@ -136,7 +136,7 @@ namespace Demo {
 
                     // A commit needs a left press followed by a later tick with no buttons down.
                     // The preview then stays in the line, and the reference to it is dropped
-                    // before exit so that ExitCreateObjctMode does not remove it.
+                    // before exit so that ExitCreateObjectMode does not remove it.
                     if (MouseButtons.Left == Control.MouseButtons) {
                         mouseLeftClick = true;
                     }else if (MouseButtons.None== Control.MouseButtons) {
@@ -145,7 +145,7 @@ namespace Demo {
                             mouseLeftClick = false;
                             addToActiveDrawPanelControl = null;
                             activeDrawPanel = null;
-                            ExitCreateObjctMode();
+                            ExitCreateObjectMode();
                         }
                     }
                 } else {
@@ -191,7 +191,7 @@ namespace Demo {
         /// This cancels creation. Any uncommitted preview is removed from its line, and the
         /// floating object is detached.
         /// </summary>
-        private void ExitCreateObjctMode() {
+        private void ExitCreateObjectMode() {
             if (CreateNewObjectActive) {
                 CreateNewObjectActive = false;
                 if (null!=activeDrawPanel) {
@@ -212,7 +212,7 @@ namespace Demo {
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
             if (keyData == Keys.Escape) {
-                ExitCreateObjctMode();
+                ExitCreateObjectMode();
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }
@@ -526,7 +526,7 @@ namespace Demo {
         /// lower bound up when it stays below. For a 60 px target the first probe is 60, then 30 or
         /// 120 depending on the result.
         /// </summary>
-        private float GetFontemSize(Font ft, float planHeight, RotateFlipType rotation) {
+        private float GetFontEmSize(Font ft, float planHeight, RotateFlipType rotation) {
             float begin = planHeight * 3;
             float end = 0;
             float middle = planHeight;
@@ -583,7 +583,7 @@ namespace Demo {
                     printAgain = 0;
                     // Fitting uses the screen line height MULTI_LINE_HIGH. The chosen font becomes
                     // the default for text objects created later.
-                    float emSize = GetFontemSize(fDlg.Font, MULTI_LINE_HIGH, ((MouseTag)wTB.Tag).rotate);
+                    float emSize = GetFontEmSize(fDlg.Font, MULTI_LINE_HIGH, ((MouseTag)wTB.Tag).rotate);
                     wTB.Font = new Font(new FontFamily(fDlg.Font.Name), emSize, fDlg.Font.Style);
                     createTextInitFont = wTB.Font;
                 }
@@ -705,7 +705,7 @@ namespace Demo {
                                         realWinformHeight = (PrintFm.printMediaWidth - printEdge * 2) * 8 / 203 * g.DpiY;
                                         break;
                                 }
-                                newGenTB2.Font = new Font(new FontFamily(tb.Font.Name), GetFontemSize(tb.Font, realWinformHeight, ((MouseTag)tb.Tag).rotate), tb.Font.Style);
+                                newGenTB2.Font = new Font(new FontFamily(tb.Font.Name), GetFontEmSize(tb.Font, realWinformHeight, ((MouseTag)tb.Tag).rotate), tb.Font.Style);
                                 singleLine.Controls.Add(newGenTB2);
                                 newGenTB2.SelfDrawText();
                                 float templateWinformDPI = g.DpiY;
@@ -788,20 +788,20 @@ namespace Demo {
                 }
                 foreach (Control pane in singleLine.Controls) {
                     if (pane.Name.Contains("drawPanel")) {
-                        int nCounter3 = 0;
+                        int textCount = 0;
                         float realLength;
                         Panel pn = (Panel)pane;
                         for (int j = 0; j < pn.Controls.Count; j++) {
                             Control control = pn.Controls[j];
                             if (control is WintextTextBox) {
-                                nCounter3++;
+                                textCount++;
                             }
                         }
                         realLength = (float)pn.Tag;
                         // The spare length is split evenly among the text objects only. A line
                         // with no text gets 0f, so any shortfall on such a line is not filled.
-                        if (nCounter3 != 0)
-                            pn.Tag = (maxLength - realLength) / nCounter3;
+                        if (textCount != 0)
+                            pn.Tag = (maxLength - realLength) / textCount;
                         else pn.Tag = 0f;
                     }
                 }

@@ -32,7 +32,7 @@ namespace Demo
         private void OpenToolStripButton_Click(object sender, EventArgs e)
         {
             Cursor m_Cursor = Cursor;
-            ExitCreateObjctMode();
+            ExitCreateObjectMode();
             Boolean _fileWasOpened = false;
 
             if (sender.GetType().Equals(typeof(string)) && e == null)
@@ -205,7 +205,7 @@ namespace Demo
                                 else
                                     wte.Font = new Font(
                                     new FontFamily(wte.Font.Name),
-                                    GetFontemSize(wte.Font, MULTI_LINE_HIGH, ((MouseTag)wte.Tag).rotate),
+                                    GetFontEmSize(wte.Font, MULTI_LINE_HIGH, ((MouseTag)wte.Tag).rotate),
                                     wte.Font.Style
                                     );
 
@@ -382,7 +382,7 @@ namespace Demo
                         ((MouseTag)pie.Tag).rotate = RotateFlipType.RotateNoneFlipNone;
                     else
                         ((MouseTag)pie.Tag).rotate = RotateFlipType.Rotate270FlipNone;
-                    PicTramsforRotate(pie);
+                    PicTransformRotate(pie);
 
                 }
             }
@@ -419,7 +419,7 @@ namespace Demo
                             ((MouseTag)pie.Tag).dithering = DitherType.NONE;
                             break;
                     }
-                    PicTramsforRotate(pie);
+                    PicTransformRotate(pie);
                 }
             }
         }
@@ -434,7 +434,7 @@ namespace Demo
         {
             toolStripLineComboBox.Items.Clear();
             printAgain = 0;
-            ExitCreateObjctMode();
+            ExitCreateObjectMode();
             EnableFormUI();
 
 
@@ -508,21 +508,21 @@ namespace Demo
 
             if (_cm.SourceControl != null)
             {
-                WintextTextBox pie = (WintextTextBox)_cm.SourceControl;
-                if (pie.Tag != null)
+                WintextTextBox wTB = (WintextTextBox)_cm.SourceControl;
+                if (wTB.Tag != null)
                 {
                     printAgain = 0;
                     if (_cmb.SelectedIndex == 0)
-                        ((MouseTag)pie.Tag).rotate = RotateFlipType.RotateNoneFlipNone;
+                        ((MouseTag)wTB.Tag).rotate = RotateFlipType.RotateNoneFlipNone;
                     else
-                        ((MouseTag)pie.Tag).rotate = RotateFlipType.Rotate270FlipNone;
+                        ((MouseTag)wTB.Tag).rotate = RotateFlipType.Rotate270FlipNone;
                 }
             }
         }
         /// <summary>
         /// When DPI, Port is changed, need to check again.
         /// </summary>
-        private void Rbtn_RS232_CheckedChanged()
+        private void DetectSerialPort()
         {
             //search all of port
             string[] ports = SerialPort.GetPortNames();
@@ -571,7 +571,7 @@ namespace Demo
                     if (test == null || !test.Contains("BOOT"))
                     {
                         serialPortDetectOk = false;
-                        Rbtn_RS232_CheckedChanged();
+                        DetectSerialPort();
                     }
                 }
 
@@ -592,7 +592,7 @@ namespace Demo
 
         private void toolStripLineComboBox_Click(object sender, EventArgs e)
         {
-            ExitCreateObjctMode();
+            ExitCreateObjectMode();
         }
 
 #if DEBUG
@@ -669,7 +669,7 @@ namespace Demo
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void languageComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             //change language.
             switch (languageComboBox.Text)

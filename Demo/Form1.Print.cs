@@ -18,7 +18,7 @@ namespace Demo
         {
             float ylocation = 10;
             float MaxReachY = 10;
-            int llabelheight = 0;
+            int lineOffset = 0;
 
             // Layout starts from an empty label: the SDK image objects' bitmaps are disposed
             // first, then both the qlabel list and the label are cleared.
@@ -64,7 +64,7 @@ namespace Demo
                 {
                     multiLine = multiLineList[alonePrintIndex];
                 }
-                bool LINERotate = false;
+                bool lineRotate = false;
                 bool printable = true;
                 // The label index is reversed, so the last panel in the list gets index 0 for
                 // GetGolabelLayoutX.
@@ -77,7 +77,7 @@ namespace Demo
                     {
                         CheckBox c = (CheckBox)lcheck;
                         if ((string)c.Tag == LINEROTATE)
-                            LINERotate = c.Checked;
+                            lineRotate = c.Checked;
                         else
                             printable = c.Checked;
                     }
@@ -97,15 +97,15 @@ namespace Demo
                         {
                             case 600:
                                 ylocation = PrintFm.printTemplateYOffset * 24;
-                                llabelheight = (int)(printEdge * 23.6f);
+                                lineOffset = (int)(printEdge * 23.6f);
                                 break;
                             case 300:
                                 ylocation = PrintFm.printTemplateYOffset * 12;
-                                llabelheight = (int)(printEdge * 11.8f);
+                                lineOffset = (int)(printEdge * 11.8f);
                                 break;
                             default:
                                 ylocation = PrintFm.printTemplateYOffset * 8;
-                                llabelheight = (int)(printEdge * 8);
+                                lineOffset = (int)(printEdge * 8);
                                 break;
                         }
                         Panel linePanel = (Panel)drawPanel;
@@ -123,22 +123,22 @@ namespace Demo
                             {
                                 // When the line is rotated, the controls are walked in reverse, so
                                 // the stack order is flipped together with the 180 degree turn.
-                                Control odf1 = LINERotate ? linePanel.Controls[linePanel.Controls.Count - j - 1] : linePanel.Controls[j];
-                                if (odf1 is WintextTextBox)
+                                Control lineObject = lineRotate ? linePanel.Controls[linePanel.Controls.Count - j - 1] : linePanel.Controls[j];
+                                if (lineObject is WintextTextBox)
                                 {
-                                    WintextTextBox odf = (WintextTextBox)odf1;
-                                    if (((MouseTag)odf.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
+                                    WintextTextBox wTB = (WintextTextBox)lineObject;
+                                    if (((MouseTag)wTB.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
                                     {
                                         // A throwaway text box is used only to measure the text at
                                         // the printer's scale. It is added to the panel, measured,
                                         // removed and disposed.
-                                        WintextTextBox rundraw = new WintextTextBox(odf.Text);
+                                        WintextTextBox rundraw = new WintextTextBox(wTB.Text);
                                         rundraw.Multiline = true;
                                         rundraw.Width = 1;
                                         rundraw.AutoSize = false;
                                         rundraw.Visible = true;
                                         rundraw.rotation = 0;
-                                        rundraw.Tag = odf.Tag;
+                                        rundraw.Tag = wTB.Tag;
                                         float p2dScale;
                                         float PhyWidth;
                                         // Screen DPI from a form control is the base unit that
@@ -166,11 +166,11 @@ namespace Demo
                                                 break;
                                         }
                                         // An object named "W1" keeps its designed font size. All
-                                        // others are sized by GetFontemSize to fit p2dScale.
-                                        if (odf.ObjectName == "W1")
-                                            rundraw.Font = new Font(odf.Font.Name, odf.Font.Size, odf.Font.Style);
+                                        // others are sized by GetFontEmSize to fit p2dScale.
+                                        if (wTB.ObjectName == "W1")
+                                            rundraw.Font = new Font(wTB.Font.Name, wTB.Font.Size, wTB.Font.Style);
                                         else
-                                            rundraw.Font = new Font(new FontFamily(odf.Font.Name), GetFontemSize(odf.Font, p2dScale, ((MouseTag)odf.Tag).rotate), odf.Font.Style);
+                                            rundraw.Font = new Font(new FontFamily(wTB.Font.Name), GetFontEmSize(wTB.Font, p2dScale, ((MouseTag)wTB.Tag).rotate), wTB.Font.Style);
                                         multiLine.Controls.Add(rundraw);
                                         rundraw.SelfDrawText();
                                         // This converts the measured screen pixels to printer dots
@@ -209,14 +209,14 @@ namespace Demo
                                         t.Data = rundraw.Text;
                                         //printWidth printHeight size is font pixcel size
                                         //printGDI_Width printGDI_Height is font actual size 
-                                        if (((MouseTag)odf.Tag).rotate == RotateFlipType.RotateNoneFlipNone) //vertical all line xoffset
+                                        if (((MouseTag)wTB.Tag).rotate == RotateFlipType.RotateNoneFlipNone) //vertical all line xoffset
                                         {
                                             // X centres the text across the printable width:
                                             // layout X of the label, plus the edge, plus half of
                                             // the free width. The GDI height is used as the
                                             // across-ribbon size because the text runs along the
                                             // ribbon.
-                                            windowText_SetXY(t, GetGolabelLayoutX(curLabelIndex) + llabelheight + (PhyWidth - rundraw.printGDI_Height) / 2.0f, ylocation, rundraw.printGDI_Height, rundraw.printGDI_Width + PanelObjectSpace, LINERotate ? ObjectRotation.R_V_180 : ObjectRotation.R_V_0);
+                                            windowText_SetXY(t, GetGolabelLayoutX(curLabelIndex) + lineOffset + (PhyWidth - rundraw.printGDI_Height) / 2.0f, ylocation, rundraw.printGDI_Height, rundraw.printGDI_Width + PanelObjectSpace, lineRotate ? ObjectRotation.R_V_180 : ObjectRotation.R_V_0);
                                             // Y advances by the text length along the ribbon plus
                                             // the panel spacing, so the next object starts right
                                             // after it.
@@ -224,7 +224,7 @@ namespace Demo
                                         }
                                         else //horizontal each line yoffset
                                         {
-                                            windowText_SetXY(t, GetGolabelLayoutX(curLabelIndex) + llabelheight + (PhyWidth - rundraw.printGDI_Height) / 2.0f, ylocation, rundraw.printHeight, rundraw.printWidth, ObjectRotation.R_V_0);
+                                            windowText_SetXY(t, GetGolabelLayoutX(curLabelIndex) + lineOffset + (PhyWidth - rundraw.printGDI_Height) / 2.0f, ylocation, rundraw.printHeight, rundraw.printWidth, ObjectRotation.R_V_0);
                                             ylocation += rundraw.printGDI_Width + PanelObjectSpace;
                                         }
                                         buffergr.Dispose();
@@ -237,13 +237,13 @@ namespace Demo
                                         // Rotated text is placed one character at a time. Each
                                         // character becomes its own WindowText at 90 degrees, or
                                         // at 270 degrees when the line is rotated.
-                                        WintextTextBox rundraw = new WintextTextBox(odf.Text);
+                                        WintextTextBox rundraw = new WintextTextBox(wTB.Text);
                                         rundraw.Multiline = true;
                                         rundraw.Width = 1;
                                         rundraw.AutoSize = false;
                                         rundraw.Visible = true;
                                         rundraw.rotation = 0;
-                                        rundraw.Tag = odf.Tag;
+                                        rundraw.Tag = wTB.Tag;
                                         float p2dScale;
                                         float PhyWidth;
                                         Graphics buffergr = this.button1.CreateGraphics();
@@ -263,17 +263,17 @@ namespace Demo
                                                 p2dScale = (float)(((float)PhyWidth / 203) * buffergr.DpiY);
                                                 break;
                                         }
-                                        if (odf.ObjectName == "W1")
-                                            rundraw.Font = new Font(odf.Font.Name, odf.Font.Size, odf.Font.Style);
+                                        if (wTB.ObjectName == "W1")
+                                            rundraw.Font = new Font(wTB.Font.Name, wTB.Font.Size, wTB.Font.Style);
                                         else
-                                            rundraw.Font = new Font(new FontFamily(odf.Font.Name), GetFontemSize(odf.Font, p2dScale, ((MouseTag)odf.Tag).rotate), odf.Font.Style);
+                                            rundraw.Font = new Font(new FontFamily(wTB.Font.Name), GetFontEmSize(wTB.Font, p2dScale, ((MouseTag)wTB.Tag).rotate), wTB.Font.Style);
                                         multiLine.Controls.Add(rundraw);
-                                        for (int k = 0; k < odf.Text.Length; k++)
+                                        for (int k = 0; k < wTB.Text.Length; k++)
                                         {
                                             // When the line is rotated, characters are taken from
                                             // the end of the string, so the reversed order matches
                                             // the 270 degree turn.
-                                            rundraw.Text = odf.Text.Substring(LINERotate ? odf.Text.Length - k - 1 : k, 1);
+                                            rundraw.Text = wTB.Text.Substring(lineRotate ? wTB.Text.Length - k - 1 : k, 1);
                                             rundraw.SelfDrawText();
                                             switch (PrintFm.printDPI)
                                             {
@@ -309,8 +309,8 @@ namespace Demo
                                             //printWidth printHeight size is font physical size
                                             //printGDI_Width printGDI_Height is font actual size 
                                             windowText_SetXY(t,
-                                                LINERotate ? GetGolabelLayoutX(curLabelIndex) + llabelheight + (PhyWidth - rundraw.printGDI_Height) / 2.0f - (rundraw.printHeight - rundraw.printGDI_Height) : GetGolabelLayoutX(curLabelIndex) + llabelheight + (PhyWidth - rundraw.printGDI_Height) / 2.0f,
-                                                ylocation, rundraw.printHeight, rundraw.printWidth, LINERotate ? ObjectRotation.R_V_270 : ObjectRotation.R_V_90);
+                                                lineRotate ? GetGolabelLayoutX(curLabelIndex) + lineOffset + (PhyWidth - rundraw.printGDI_Height) / 2.0f - (rundraw.printHeight - rundraw.printGDI_Height) : GetGolabelLayoutX(curLabelIndex) + lineOffset + (PhyWidth - rundraw.printGDI_Height) / 2.0f,
+                                                ylocation, rundraw.printHeight, rundraw.printWidth, lineRotate ? ObjectRotation.R_V_270 : ObjectRotation.R_V_90);
                                             // Y advances per character by its own measured length.
                                             // The panel spacing is added only once, after the last
                                             // character.
@@ -331,24 +331,24 @@ namespace Demo
                                     }
 
                                 }
-                                else if (odf1 is PictureBox)
+                                else if (lineObject is PictureBox)
                                 {
-                                    PictureBox odf = (PictureBox)odf1;
+                                    PictureBox pic = (PictureBox)lineObject;
                                     // ratio is width divided by height of the on-screen picture
                                     // box. A 200x100 box gives 2.
-                                    float ratio = ((float)odf.Width / (float)odf.Height);
+                                    float ratio = ((float)pic.Width / (float)pic.Height);
                                     int imageWidth;
                                     int imageHeight;
                                     // Picture boxes without an image location are skipped and do
                                     // not move ylocation.
-                                    if (odf.ImageLocation == null)
+                                    if (pic.ImageLocation == null)
                                         continue;
-                                    QLabelSDK.Image mqi = new QLabelSDK.Image();
+                                    QLabelSDK.Image qimage = new QLabelSDK.Image();
                                     // An unrotated image is sized so its width is the full
                                     // printable width and its height is width times ratio. A
                                     // rotated image uses the printable width as its height and
                                     // height times ratio as its width.
-                                    if (((MouseTag)odf.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
+                                    if (((MouseTag)pic.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
                                     {
                                         //we don't keep image aspect ratio
                                         switch (PrintFm.printDPI)
@@ -385,43 +385,43 @@ namespace Demo
                                         }
                                         imageWidth = (int)(imageHeight * ratio);
                                     }
-                                    if (((MouseTag)odf.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
+                                    if (((MouseTag)pic.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
                                     {
-                                        printImage_SetXY(mqi, GetGolabelLayoutX(curLabelIndex) + llabelheight, ylocation,
+                                        printImage_SetXY(qimage, GetGolabelLayoutX(curLabelIndex) + lineOffset, ylocation,
                                              imageWidth
                                             , imageHeight
-                                            , LINERotate ? ObjectRotation.R_180 : ObjectRotation.R_0);
+                                            , lineRotate ? ObjectRotation.R_180 : ObjectRotation.R_0);
                                     }
                                     else
                                     {
-                                        printImage_SetXY(mqi, GetGolabelLayoutX(curLabelIndex) + llabelheight, ylocation,
+                                        printImage_SetXY(qimage, GetGolabelLayoutX(curLabelIndex) + lineOffset, ylocation,
                                              imageHeight
                                             , imageWidth
-                                            , LINERotate ? ObjectRotation.R_V_180 : ObjectRotation.R_0);
+                                            , lineRotate ? ObjectRotation.R_V_180 : ObjectRotation.R_0);
                                     }
                                     // The dithering chosen in the designer is carried on the
                                     // control's MouseTag.
-                                    mqi.DitherType = ((MouseTag)odf.Tag).dithering;
-                                    mqi.Binverse = false;
-                                    mqi.LoadToDevice = false;
-                                    mqi.Locked = true;
-                                    mqi.FileName = odf.ImageLocation;
+                                    qimage.DitherType = ((MouseTag)pic.Tag).dithering;
+                                    qimage.Binverse = false;
+                                    qimage.LoadToDevice = false;
+                                    qimage.Locked = true;
+                                    qimage.FileName = pic.ImageLocation;
                                     // Unrotated images get Angle 90 and rotated ones Angle 0, to
                                     // match how the text runs along the ribbon.
-                                    if (((MouseTag)odf.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
-                                        mqi.Angle = 90;
+                                    if (((MouseTag)pic.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
+                                        qimage.Angle = 90;
                                     else
-                                        mqi.Angle = 0;
+                                        qimage.Angle = 0;
                                     // The image is drawn once into a 10x10 scratch bitmap. Its
                                     // size and position are then set again with R_0, which
                                     // replaces the rotation set before the draw.
                                     Bitmap bitmap = new Bitmap(10, 10);
                                     Graphics g = Graphics.FromImage(bitmap);
-                                    mqi.Draw(g);
+                                    qimage.Draw(g);
                                     g.Dispose();
-                                    if (((MouseTag)odf.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
+                                    if (((MouseTag)pic.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
                                     {
-                                        printImage_SetXY(mqi, GetGolabelLayoutX(curLabelIndex) + llabelheight, ylocation, imageWidth
+                                        printImage_SetXY(qimage, GetGolabelLayoutX(curLabelIndex) + lineOffset, ylocation, imageWidth
                                             , imageHeight, ObjectRotation.R_0);
                                         // Y advances by the image's along-ribbon size: height when
                                         // unrotated, width when rotated.
@@ -429,11 +429,11 @@ namespace Demo
                                     }
                                     else
                                     {
-                                        printImage_SetXY(mqi, GetGolabelLayoutX(curLabelIndex) + llabelheight, ylocation, imageHeight
+                                        printImage_SetXY(qimage, GetGolabelLayoutX(curLabelIndex) + lineOffset, ylocation, imageHeight
                                             , imageWidth, ObjectRotation.R_0);
                                         ylocation += imageWidth;
                                     }
-                                    gInfo.m_Printjob.Label.qlabel.Add(mqi);
+                                    gInfo.m_Printjob.Label.qlabel.Add(qimage);
                                     bitmap.Dispose();
                                 }
                             }
@@ -644,7 +644,7 @@ namespace Demo
             switch (PrintFm.activePort)
             {
                 case WORKPORTS.P_SERIAL:
-                    Rbtn_RS232_CheckedChanged();
+                    DetectSerialPort();
                     gInfo.SetConnectType(CommunicationType.COMMUNICATION_RS232);
                     gInfo.m_Printjob.COMName = com_name;
                     gInfo.m_Printjob.BaudRate = com_baudrate;
@@ -686,7 +686,7 @@ namespace Demo
         }
         /// <summary>
         /// Only for network printing. Runs the socket send on a worker thread and pumps UI messages
-        /// until it signals commEndx.
+        /// until it signals commandEnd.
         /// </summary>
         void OnPrint_Network_Print()
         {
@@ -698,7 +698,7 @@ namespace Demo
                     return;
                 // The event is reset before the thread starts, so an earlier signal cannot end the
                 // wait early.
-                commEndx.Reset();
+                commandEnd.Reset();
                 SocketSDK.SocketSDK.NetworkIP = LongToIP(gInfo.m_Printjob.NetworkIPAddress);
                 SocketSDK.SocketSDK.PortNo = gInfo.m_Printjob.NetworkPort;
                 Thread thrd = new Thread(PrinterCommandHandshakeThread);
@@ -709,7 +709,7 @@ namespace Demo
                 {
                     // The 100 ms wait plus DoEvents keeps the form responsive while the send is in
                     // progress.
-                    if (commEndx.WaitOne(100, true))
+                    if (commandEnd.WaitOne(100, true))
                     {
                         //代表執行緒已結束執行
                         break;
@@ -724,7 +724,7 @@ namespace Demo
             }
         }
         /// <summary>
-        /// Sends the SDK's print buffer to the socket. It always signals commEndx at the end,
+        /// Sends the SDK's print buffer to the socket. It always signals commandEnd at the end,
         /// whether it succeeds or fails, so the waiting loop can exit.
         /// </summary>
         void PrinterCommandHandshakeThread()
@@ -763,7 +763,7 @@ namespace Demo
                 Invoke((MethodInvoker)delegate { MessageBox.Show(this, sErr, this.Text, MessageBoxButtons.OK); });
                 bPrinterEnable = false;
             }
-            commEndx.Set();
+            commandEnd.Set();
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Demo
         private void SaveToolStripButton_Click(object sender, EventArgs e)
         {
 
-            ExitCreateObjctMode();
+            ExitCreateObjectMode();
 
             // All edits are made on a deep copy, so tempDoc stays an unchanged template across
             // repeated saves.
@@ -32,7 +32,7 @@ namespace Demo
             XmlNodeList allNode = newDoc.SelectNodes("PrintJob/Label/qlabel/GraphicShape");
             XmlNode labelNode = newDoc.SelectSingleNode("PrintJob/Label/qlabel");
             XmlNode setUpNode = newDoc.SelectSingleNode("PrintJob/Setup");
-            float tempOffest = 10; //補償情況
+            float tempOffset = 10; //補償情況
             float totalLength = 10;
             ezpxSaveFileDialog.InitialDirectory = ezpxFilePath;
             // Cancelling the dialog returns before anything is changed; the copy is simply
@@ -67,7 +67,7 @@ namespace Demo
             // reflect the current template.
             GetTemplatePrintMaxLength();
             SaveRibbonLayout(newDoc, labelNode);
-            // tempOffest is not reset per row. It keeps the last value the switch set, and each
+            // tempOffset is not reset per row. It keeps the last value the switch set, and each
             // drawPanel sets it again from the Y offset, so each row starts at the template's Y
             // offset.
             for (int k = 0; k < multiLineList.Count; k++)
@@ -94,23 +94,23 @@ namespace Demo
                 {
                     if (item.Name.Contains("drawPanel"))
                     {
-                        int lineOffest;
+                        int lineOffset;
                         // Dots per millimetre by DPI: 23.6 at 600, 11.8 at 300, 8 otherwise.
                         // printEdge 2 at 300 DPI gives (int)(2 * 11.8) = 23 dots. The Y offset
                         // uses the rounder factors 24, 12 and 8.
                         switch (PrintFm.printDPI)
                         {
                             case 600:
-                                tempOffest = (PrintFm.printTemplateYOffset * 24); //補償情況
-                                lineOffest = (int)((this.printEdge * 23.6f));
+                                tempOffset = (PrintFm.printTemplateYOffset * 24); //補償情況
+                                lineOffset = (int)((this.printEdge * 23.6f));
                                 break;
                             case 300:
-                                tempOffest = (PrintFm.printTemplateYOffset * 12); //補償情況
-                                lineOffest = (int)((this.printEdge * 11.8f));
+                                tempOffset = (PrintFm.printTemplateYOffset * 12); //補償情況
+                                lineOffset = (int)((this.printEdge * 11.8f));
                                 break;
                             default:
-                                tempOffest = (PrintFm.printTemplateYOffset * 8); //補償情況
-                                lineOffest = (int)((this.printEdge * 8.0f));
+                                tempOffset = (PrintFm.printTemplateYOffset * 8); //補償情況
+                                lineOffset = (int)((this.printEdge * 8.0f));
                                 break;
                         }
 
@@ -120,10 +120,10 @@ namespace Demo
                         float hSpace = (float)containPB.Tag;
                         for (int i = 0; i < containPB.Controls.Count; i++)
                         {
-                            Control targetContorl = containPB.Controls[i];
-                            if (targetContorl is WintextTextBox)
+                            Control targetControl = containPB.Controls[i];
+                            if (targetControl is WintextTextBox)
                             {
-                                WintextTextBox targetWintext = (WintextTextBox)targetContorl;
+                                WintextTextBox targetWintext = (WintextTextBox)targetControl;
                                 XmlNode newNode = oldNode.CloneNode(true);
                                 WriteNodeAttribute(newNode, "IsPrint", strBool);
 
@@ -171,7 +171,7 @@ namespace Demo
                                 }
                                 else
                                 {
-                                    tempWintext.Font = new Font(new FontFamily(targetWintext.Font.Name), GetFontemSize(targetWintext.Font, drawFontSize, ((MouseTag)targetWintext.Tag).rotate), targetWintext.Font.Style);
+                                    tempWintext.Font = new Font(new FontFamily(targetWintext.Font.Name), GetFontEmSize(targetWintext.Font, drawFontSize, ((MouseTag)targetWintext.Tag).rotate), targetWintext.Font.Style);
                                 }
                                 // The control must be on a parent before SelfDrawText, so that
                                 // measurement has a real handle and font context.
@@ -224,26 +224,26 @@ namespace Demo
                                 if (((MouseTag)targetWintext.Tag).rotate == RotateFlipType.RotateNoneFlipNone) //橫式
                                 {
                                     wintext_SetXY(newNode,
-                                        GetGolabelLayoutX(printIndex) + lineOffest + (printMediaWidth - tempWintext.printGDI_Height) / 2, //偏移置中
-                                        tempOffest,
+                                        GetGolabelLayoutX(printIndex) + lineOffset + (printMediaWidth - tempWintext.printGDI_Height) / 2, //偏移置中
+                                        tempOffset,
                                         tempWintext.printGDI_Height,
                                         tempWintext.printWidth,
                                         ObjectRotation.R_90
                                         );
                                     // The next object starts after this one's length plus the
                                     // row's spacing.
-                                    tempOffest += tempWintext.printGDI_Width + hSpace;
+                                    tempOffset += tempWintext.printGDI_Width + hSpace;
                                 }
                                 else //直式
                                 {
                                     wintext_SetXY(newNode,
-                                        GetGolabelLayoutX(printIndex) + lineOffest + (printMediaWidth - tempWintext.printGDI_Height) / 2, //偏移置中
-                                        tempOffest,
+                                        GetGolabelLayoutX(printIndex) + lineOffset + (printMediaWidth - tempWintext.printGDI_Height) / 2, //偏移置中
+                                        tempOffset,
                                         tempWintext.printHeight,
                                         tempWintext.printWidth,
                                         ObjectRotation.R_V_0
                                         );
-                                    tempOffest += tempWintext.printGDI_Width + hSpace;
+                                    tempOffset += tempWintext.printGDI_Width + hSpace;
                                 }
                                 g.Dispose();
                                 wintext_setFont(newNode, tempWintext.Font);
@@ -258,10 +258,10 @@ namespace Demo
                                 tempWintext.Dispose();
                             }
                             else
-                            if (targetContorl is PictureBox)
+                            if (targetControl is PictureBox)
                             {
                                 XmlNode newNode = oldNode2.CloneNode(true);
-                                PictureBox targetPB = (PictureBox)targetContorl;
+                                PictureBox targetPB = (PictureBox)targetControl;
                                 WriteNodeAttribute(newNode, "IsPrint", strBool);
                                 // Aspect ratio is width over height. Multiplying the print width
                                 // by it below means a 200x100 box on 94 dots gives a height of
@@ -284,17 +284,17 @@ namespace Demo
 
                                 if (((MouseTag)targetPB.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
                                 {
-                                    picture_SetXY(newNode, GetGolabelLayoutX(printIndex) + lineOffest, tempOffest, drawRectWidth, drawRectHeight, ObjectRotation.R_0);
+                                    picture_SetXY(newNode, GetGolabelLayoutX(printIndex) + lineOffset, tempOffset, drawRectWidth, drawRectHeight, ObjectRotation.R_0);
                                     WriteNodeValue(newNode, "Angle", (90).ToString());
                                 }
                                 else
                                 {
-                                    picture_SetXY(newNode, GetGolabelLayoutX(printIndex) + lineOffest, tempOffest, drawRectWidth, drawRectHeight, ObjectRotation.R_0);
+                                    picture_SetXY(newNode, GetGolabelLayoutX(printIndex) + lineOffset, tempOffset, drawRectWidth, drawRectHeight, ObjectRotation.R_0);
                                     WriteNodeValue(newNode, "Angle", (0).ToString());
                                 }
                                 // Pictures advance Y by their height only; no hSpace is added,
                                 // unlike text.
-                                tempOffest += drawRectHeight;
+                                tempOffset += drawRectHeight;
                                 WriteNodeValue(newNode, "FileName", targetPB.ImageLocation);
                                 WriteNodeValue(newNode, "Identifier", targetPB.ImageLocation);
                                 WriteNodeValue(newNode, "Data", targetPB.ImageLocation);
@@ -330,8 +330,8 @@ namespace Demo
                 }
                 // The label length follows the longest row, since all rows print side by side on
                 // one label.
-                if (totalLength < tempOffest)
-                    totalLength = tempOffest; //獲取模塊化每列最大輸出長度
+                if (totalLength < tempOffset)
+                    totalLength = tempOffset; //獲取模塊化每列最大輸出長度
             }
             switch (PrintFm.printDPI)
             {

@@ -103,7 +103,7 @@ namespace Demo
         List<Size> sizeDrawPanel = new List<Size>();
         
         bool canMoveObject = false;
-        int tempOnjectIndexOnDrawPanel ;
+        int tempObjectIndexOnDrawPanel ;
 
         String activeFilePath;
         String GoLabelInstallPath;
@@ -123,7 +123,7 @@ namespace Demo
         private bool formControlKey = false;
         private int printAgain = 0;
 
-        private ManualResetEvent commEndx = new ManualResetEvent(false);
+        private ManualResetEvent commandEnd = new ManualResetEvent(false);
 
         private float printEdge = 1.00f;
         Panel radioPanel;
@@ -264,12 +264,12 @@ namespace Demo
             string appdataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
             string appName = typeof(Form1).Assembly.GetName().Name;
-            string updataPath = string.Format("{0}\\{1}", appdataPath, appName);
+            string appFolderPath = string.Format("{0}\\{1}", appdataPath, appName);
 
-            if (!Directory.Exists(updataPath))
-                Directory.CreateDirectory(updataPath);
+            if (!Directory.Exists(appFolderPath))
+                Directory.CreateDirectory(appFolderPath);
 
-            appIniFilePath = string.Format("{0}\\RibbonApp.xml", updataPath);
+            appIniFilePath = string.Format("{0}\\RibbonApp.xml", appFolderPath);
 
             // A first-run file gets EZPX, PICTURE and LANGUAGE and is kept as appDoc.
             if (!File.Exists(appIniFilePath))
