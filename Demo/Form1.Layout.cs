@@ -18,7 +18,6 @@ namespace Demo
         private void SetGallarexUILayout()
         {
             int i_width = 0; 
-            int i_buttoncount = this.ribbonBarMenu.Items.Count + 1;
             // GetString looks strings up in the current UI culture and returns null for a key that
             // is not found, so a missing key leaves that text empty.
             LocRM = new System.Resources.ResourceManager("Demo.resource.Form1_Fixed", typeof(Form1).Assembly);

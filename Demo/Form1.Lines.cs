@@ -665,8 +665,6 @@ namespace Demo
 
         private WintextTextBox CreateWinTextToDrawPanel(Panel activePanel)
         {
-            Graphics graphics = button1.CreateGraphics();
-
             WintextTextBox wintextForObject = new WintextTextBox("wintext" + activePanel.Controls.Count);
 
             // A fresh text box reads its Tag as a MouseTag to size the font before a MouseTag is
@@ -725,7 +723,6 @@ namespace Demo
             wintextForObject.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listenAllKey);
 
 
-            graphics.Dispose();
             return wintextForObject;
         }
 
@@ -878,8 +875,8 @@ namespace Demo
                 // For a 270-degree rotation the bitmap's width becomes its displayed height, so
                 // the box width comes from the image height scaled by the same factor. For
                 // example, a 400x200 image in a box 100 high gives resizeRatio 4 and width 50.
-                resizeRatio = (float)tmp.Image.Width / (float)tmp.Height;
-                tmp.Width = (int)((float)tmp.Image.Height / resizeRatio);
+                resizeRatio = (float)tmp.Image.Width / tmp.Height;
+                tmp.Width = (int)(tmp.Image.Height / resizeRatio);
 
                 tmp.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
             }
@@ -888,8 +885,8 @@ namespace Demo
 
                 // Otherwise the aspect ratio is kept at the current height. For example, a 400x200
                 // image in a box 50 high gives resizeRatio 4 and width 100.
-                resizeRatio = (float)tmp.Image.Height / (float)tmp.Height;
-                tmp.Width = (int)((float)tmp.Image.Width / resizeRatio);
+                resizeRatio = (float)tmp.Image.Height / tmp.Height;
+                tmp.Width = (int)(tmp.Image.Width / resizeRatio);
 
                 tmp.Image.RotateFlip(RotateFlipType.RotateNoneFlipNone);
 

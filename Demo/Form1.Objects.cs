@@ -18,12 +18,10 @@ namespace Demo {
         /// button is released.
         /// </summary>
         private void RedrawNewCreateObject() {
-            const int nHeight = 50;
-            int nCount = 0;
             int nOpIndex = 0;
             if (null == newObject) return;
             if (CreateNewObjectActive) {
-                Point p = rootLayoutPanel.PointToClient(new Point(Control.MousePosition.X, Control.MousePosition.Y));
+                Point p = rootLayoutPanel.PointToClient(Control.MousePosition);
                 newObject.Left = p.X;
                 newObject.Top = p.Y;
                 newObject.BringToFront();
@@ -63,7 +61,7 @@ namespace Demo {
                     // the middle of an object moves the slot one place to the right.
                     if (oldOrigin != Control.MousePosition&&null!=addToActiveDrawPanelControl) {
                         oldOrigin = Control.MousePosition;
-                        mousePosition = activeDrawPanel.PointToClient(new Point(oldOrigin.X, oldOrigin.Y));
+                        mousePosition = activeDrawPanel.PointToClient(oldOrigin);
                         // If the mouse is to the right of every object, the loop ends with
                         // nOpIndex equal to the count, which places the preview last.
                         for (nOpIndex = 0; nOpIndex < originDrawPanel.Count; nOpIndex++) {
@@ -83,7 +81,7 @@ namespace Demo {
                         }
                     } else {
                         oldOrigin = Control.MousePosition;
-                        mousePosition = activeDrawPanel.PointToClient(new Point(oldOrigin.X, oldOrigin.Y));
+                        mousePosition = activeDrawPanel.PointToClient(oldOrigin);
                         for (nOpIndex = 0; nOpIndex < activeDrawPanel.Controls.Count; nOpIndex++) {
                             Control templateControl=activeDrawPanel.Controls[nOpIndex];
                             if (templateControl.Left<=mousePosition.X&& !(templateControl.Left+templateControl.Width<mousePosition.X)) {
@@ -177,7 +175,7 @@ namespace Demo {
             }
 
             // Over the top-left panel the exit label takes the place of the program name.
-            Point p =PanelTopLeft.PointToClient(new Point(Control.MousePosition.X, Control.MousePosition.Y));
+            Point p =PanelTopLeft.PointToClient(Control.MousePosition);
             if (p.X > 0 && p.X < PanelTopLeft.Width && p.Y > 0 && p.Y < PanelTopLeft.Height) {
                 pictureProgramName.Visible = false;
                 labelExit.Visible = true;
@@ -255,13 +253,9 @@ namespace Demo {
                 //控件右移
                 if (x1 > 0 && index1 == p.Controls.Count - 1) return;
                 Point p3;
-                int nCounter=index1;
-                int nOperateIndex = index1;
-                int nOperateWidth = 0;
                 if (x1 > 0) {
                     printAgain = 0;
                     for (int i = index1 + 1; i < p.Controls.Count; i++) {
-                        nOperateWidth += p.Controls[i].Width / 2;
                         p3 = p.Controls[i].PointToClient(p2);
                         if (p3.X >= p.Controls[i].Width / 2 && p3.X < p.Controls[i].Width) {
                             p.Controls.SetChildIndex(picLocal, i);
@@ -275,7 +269,6 @@ namespace Demo {
                 }else if (x1 < 0) {
                     printAgain = 0;
                     for (int i = index1 - 1; i >= 0; i--) {
-                        nOperateWidth += p.Controls[i].Width / 2;
                         p3 = p.Controls[i].PointToClient(p2);
                         if (p3.X <= p.Controls[i].Width / 2 && p3.X > 0) {
                             p.Controls.SetChildIndex(picLocal, i);
@@ -571,7 +564,6 @@ namespace Demo {
             ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
             ContextMenuStrip cms = (ContextMenuStrip)tsmi.Owner;
             if (cms.SourceControl is WintextTextBox) {//字体创建处
-                Graphics g = button1.CreateGraphics();
                 WintextTextBox wTB = (WintextTextBox)cms.SourceControl;
                 CustomFontDialog.FontDialogNoSize fDlg = new CustomFontDialog.FontDialogNoSize();
                 fDlg.StartPosition = FormStartPosition.CenterParent;
@@ -587,7 +579,6 @@ namespace Demo {
                     wTB.Font = new Font(new FontFamily(fDlg.Font.Name), emSize, fDlg.Font.Style);
                     createTextInitFont = wTB.Font;
                 }
-                g.Dispose();
                 fDlg.Dispose();
                 previewFont.Dispose();
             }
@@ -643,7 +634,6 @@ namespace Demo {
         private float GetTemplatePrintMaxLength() {
             float singleLength = 0;
             float maxLength = 0;
-            int startX, endx;
             int nCounter = 0;
             for (; nCounter < multiLineList.Count; nCounter++) {
                 Panel singleLine;
@@ -661,15 +651,12 @@ namespace Demo {
                         switch (PrintFm.printDPI) {
                             case 600:
                                 singleLength = PrintFm.printTemplateYOffset * 24;
-                                startX = (int)(printEdge * 23.6f);
                                 break;
                             case 300:
                                 singleLength = PrintFm.printTemplateYOffset * 12;
-                                startX = (int)(printEdge * 11.8f);
                                 break;
                             default:
                                 singleLength = PrintFm.printTemplateYOffset * 8;
-                                startX = (int)(printEdge * 8);
                                 break;
                         }
                         Panel drawPanel = (Panel)pane;
@@ -708,29 +695,28 @@ namespace Demo {
                                 newGenTB2.Font = new Font(new FontFamily(tb.Font.Name), GetFontEmSize(tb.Font, realWinformHeight, ((MouseTag)tb.Tag).rotate), tb.Font.Style);
                                 singleLine.Controls.Add(newGenTB2);
                                 newGenTB2.SelfDrawText();
-                                float templateWinformDPI = g.DpiY;
                                 // Pixel sizes measured at the screen DPI are rescaled to printer
                                 // dots. For example, 100 px at 96 DPI becomes 100 * 300 / 96 = 312
                                 // dots at 300 dpi. This is integer division, so fractions are
                                 // dropped.
                                 switch (PrintFm.printDPI) {
                                     case 600:
-                                        newGenTB2.printWidth = newGenTB2.printWidth * 600 / (int)templateWinformDPI;
-                                        newGenTB2.printHeight = newGenTB2.printHeight * 600 / (int)templateWinformDPI;
-                                        newGenTB2.printGDI_Width = (newGenTB2.printGDI_Width) * 600 / (int)templateWinformDPI;
-                                        newGenTB2.printGDI_Height = (newGenTB2.printGDI_Height) * 600 / (int)templateWinformDPI;
+                                        newGenTB2.printWidth = newGenTB2.printWidth * 600 / (int)g.DpiY;
+                                        newGenTB2.printHeight = newGenTB2.printHeight * 600 / (int)g.DpiY;
+                                        newGenTB2.printGDI_Width = newGenTB2.printGDI_Width * 600 / (int)g.DpiY;
+                                        newGenTB2.printGDI_Height = newGenTB2.printGDI_Height * 600 / (int)g.DpiY;
                                         break;
                                     case 300:
                                         newGenTB2.printWidth = newGenTB2.printWidth * 300 / (int)g.DpiY;
                                         newGenTB2.printHeight = newGenTB2.printHeight * 300 / (int)g.DpiY;
-                                        newGenTB2.printGDI_Width = (newGenTB2.printGDI_Width) * 300 / (int)templateWinformDPI;
-                                        newGenTB2.printGDI_Height = (newGenTB2.printGDI_Height) * 300 / (int)templateWinformDPI;
+                                        newGenTB2.printGDI_Width = newGenTB2.printGDI_Width * 300 / (int)g.DpiY;
+                                        newGenTB2.printGDI_Height = newGenTB2.printGDI_Height * 300 / (int)g.DpiY;
                                         break;
                                     default:
                                         newGenTB2.printWidth = newGenTB2.printWidth * 203 / (int)g.DpiY;
                                         newGenTB2.printHeight = newGenTB2.printHeight * 203 / (int)g.DpiY;
-                                        newGenTB2.printGDI_Width = (newGenTB2.printGDI_Width) * 203 / (int)templateWinformDPI;
-                                        newGenTB2.printGDI_Height = (newGenTB2.printGDI_Height) * 203 / (int)templateWinformDPI;
+                                        newGenTB2.printGDI_Width = newGenTB2.printGDI_Width * 203 / (int)g.DpiY;
+                                        newGenTB2.printGDI_Height = newGenTB2.printGDI_Height * 203 / (int)g.DpiY;
                                         break;
                                 }
                                 newGenTB2.Visible = false;

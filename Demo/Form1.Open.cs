@@ -235,7 +235,7 @@ namespace Demo
                                                 pie.Load(_filePath);
                                             else
                                             {
-                                                pie.Image = (Bitmap)((Bitmap)buttonItemAddPicture.Image).Clone();
+                                                pie.Image = (Bitmap)buttonItemAddPicture.Image.Clone();
                                             }
                                         }
                                         catch
@@ -245,12 +245,12 @@ namespace Demo
                                     }
                                     else
                                     {
-                                        pie.Image = (Bitmap)((Bitmap)buttonItemAddPicture.Image).Clone();
+                                        pie.Image = (Bitmap)buttonItemAddPicture.Image.Clone();
                                     }
                                 }
                                 else
                                 {
-                                    pie.Image = (Bitmap)((Bitmap)buttonItemAddPicture.Image).Clone();
+                                    pie.Image = (Bitmap)buttonItemAddPicture.Image.Clone();
                                 }
 
                                 pie.Width = int.Parse(ReadNodeAttribute(graphicRibbonSettingNode, "Width"));
@@ -628,7 +628,7 @@ namespace Demo
                 tb.Name = "labelObject" + newObjectList.Count.ToString();
 
                 //deep clone
-                tb.Image = (Bitmap)((Bitmap)pictureControl.Image).Clone();
+                tb.Image = (Bitmap)pictureControl.Image.Clone();
                 tb.Height = pictureControl.Height;
                 tb.Width = pictureControl.Width;
 

@@ -40,7 +40,7 @@ namespace Demo
 
             // The job setup is copied from PrintFm on every layout, so changes made in the print
             // settings take effect here.
-            gInfo.m_Printjob.Setup.Dpi = (float)PrintFm.printDPI;
+            gInfo.m_Printjob.Setup.Dpi = PrintFm.printDPI;
             gInfo.m_Printjob.Setup.Copy = 1;
             gInfo.m_Printjob.Setup.Number = PrintFm.printPrintNumber;
             gInfo.m_Printjob.Setup.LabelsPerCut = PrintFm.printCut;
@@ -153,16 +153,16 @@ namespace Demo
                                         switch (PrintFm.printDPI)
                                         {
                                             case 600:
-                                                PhyWidth = (float)((PrintFm.printMediaWidth - printEdge * 2) * 23.6f);
-                                                p2dScale = (float)(((float)PhyWidth / 600) * buffergr.DpiY);
+                                                PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 23.6f;
+                                                p2dScale = PhyWidth / 600 * buffergr.DpiY;
                                                 break;
                                             case 300:
-                                                PhyWidth = (float)((PrintFm.printMediaWidth - printEdge * 2) * 11.8f);
-                                                p2dScale = (float)(((float)PhyWidth / 300) * buffergr.DpiY);
+                                                PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 11.8f;
+                                                p2dScale = PhyWidth / 300 * buffergr.DpiY;
                                                 break;
                                             default:
-                                                PhyWidth = (float)((PrintFm.printMediaWidth - printEdge * 2) * 8);
-                                                p2dScale = (float)(((float)PhyWidth / 203) * buffergr.DpiY);
+                                                PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 8;
+                                                p2dScale = PhyWidth / 203 * buffergr.DpiY;
                                                 break;
                                         }
                                         // An object named "W1" keeps its designed font size. All
@@ -250,17 +250,17 @@ namespace Demo
                                         switch (PrintFm.printDPI)
                                         {
                                             case 600:
-                                                PhyWidth = (float)((PrintFm.printMediaWidth - printEdge * 2) * 23.6f);
-                                                p2dScale = (float)(((float)PhyWidth / 600) * buffergr.DpiY);
+                                                PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 23.6f;
+                                                p2dScale = PhyWidth / 600 * buffergr.DpiY;
                                                 break;
                                             case 300:
-                                                PhyWidth = (float)((PrintFm.printMediaWidth - printEdge * 2) * 11.8f);
-                                                p2dScale = (float)(((float)PhyWidth / 300) * buffergr.DpiY);
+                                                PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 11.8f;
+                                                p2dScale = PhyWidth / 300 * buffergr.DpiY;
 
                                                 break;
                                             default:
-                                                PhyWidth = (float)((PrintFm.printMediaWidth - printEdge * 2) * 8);
-                                                p2dScale = (float)(((float)PhyWidth / 203) * buffergr.DpiY);
+                                                PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 8;
+                                                p2dScale = PhyWidth / 203 * buffergr.DpiY;
                                                 break;
                                         }
                                         if (wTB.ObjectName == "W1")
@@ -336,7 +336,7 @@ namespace Demo
                                     PictureBox pic = (PictureBox)lineObject;
                                     // ratio is width divided by height of the on-screen picture
                                     // box. A 200x100 box gives 2.
-                                    float ratio = ((float)pic.Width / (float)pic.Height);
+                                    float ratio = (float)pic.Width / pic.Height;
                                     int imageWidth;
                                     int imageHeight;
                                     // Picture boxes without an image location are skipped and do
@@ -453,16 +453,16 @@ namespace Demo
             {
                 case 600:
                     gInfo.m_Printjob.Setup.LabelLength = (int)((MaxReachY + 23) / 24);
-                    pWidth = (float)PrintFm.printTemplateWidth * 23.6F;
+                    pWidth = PrintFm.printTemplateWidth * 23.6F;
 
                     break;
                 case 300:
                     gInfo.m_Printjob.Setup.LabelLength = (int)((MaxReachY + 11) / 12);
-                    pWidth = (float)PrintFm.printTemplateWidth * 11.8F;
+                    pWidth = PrintFm.printTemplateWidth * 11.8F;
                     break;
                 default:
                     gInfo.m_Printjob.Setup.LabelLength = (int)((MaxReachY + 7) / 8);
-                    pWidth = (float)PrintFm.printTemplateWidth * 8;
+                    pWidth = PrintFm.printTemplateWidth * 8;
                     break;
             }
             // Units are dots, so the final length below is MaxReachY in dots. No gap, black mark,

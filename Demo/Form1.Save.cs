@@ -151,16 +151,16 @@ namespace Demo
                                         // edges. For 12 - 2 * 1 = 10 at 300 DPI that is 118 dots,
                                         // and drawFontSize = 118 / 300 * 96 ≈ 37.8 on a 96 DPI
                                         // screen.
-                                        printMediaWidth = (float)((PrintFm.printMediaWidth - this.printEdge * 2f) * 23.6f);
-                                        drawFontSize = (float)printMediaWidth/600* g.DpiY;
+                                        printMediaWidth = (PrintFm.printMediaWidth - this.printEdge * 2f) * 23.6f;
+                                        drawFontSize = printMediaWidth / 600 * g.DpiY;
                                         break;
                                     case 300:
-                                        printMediaWidth = (float)((PrintFm.printMediaWidth - this.printEdge * 2f) * 11.8f);
-                                        drawFontSize = (float)printMediaWidth / 300 * g.DpiY;
+                                        printMediaWidth = (PrintFm.printMediaWidth - this.printEdge * 2f) * 11.8f;
+                                        drawFontSize = printMediaWidth / 300 * g.DpiY;
                                         break;
                                     default:
-                                        printMediaWidth = (float)((PrintFm.printMediaWidth - this.printEdge * 2f) * 8);
-                                        drawFontSize = (float)printMediaWidth / 203 * g.DpiY;
+                                        printMediaWidth = (PrintFm.printMediaWidth - this.printEdge * 2f) * 8;
+                                        drawFontSize = printMediaWidth / 203 * g.DpiY;
                                         break;
                                 }
                                 // "W1" text keeps its on-screen font size; all other text is
@@ -204,19 +204,6 @@ namespace Demo
 
                                 tempWintext.Visible = false;
                                 tempP.Controls.Remove(tempWintext);
-
-                                // The WindowText built here is filled but not written to the
-                                // document; only newNode is saved.
-                                WindowText tempWindowText = new WindowText();
-                                if (targetWintext.ObjectName == "W1")
-                                {
-                                    tempWindowText.Font = new Font(targetWintext.Font.Name, targetWintext.Font.Size, targetWintext.Font.Style);
-                                }
-                                else
-                                {
-                                    tempWindowText.Font = new Font(new FontFamily(tempWintext.Font.Name), tempWintext.Font.Size, tempWintext.Font.Style);
-                                }
-                                tempWindowText.Data = tempWintext.Text;
 
                                 // Horizontal text is saved rotated 90 degrees, with height and
                                 // width swapped, because the ribbon feeds along Y. The X term
@@ -266,7 +253,7 @@ namespace Demo
                                 // Aspect ratio is width over height. Multiplying the print width
                                 // by it below means a 200x100 box on 94 dots gives a height of
                                 // 188.
-                                float tempR = (float)(targetPB.Width / (float)targetPB.Height);
+                                float tempR = (float)targetPB.Width / targetPB.Height;
                                 int drawRectWidth;
                                 switch (PrintFm.printDPI)
                                 {
@@ -424,7 +411,7 @@ namespace Demo
             ribbonNode.SetAttribute("Height", ctrl.Height.ToString());
             // Each row panel must hold a CheckBox tagged LINEROTATE; if none is found, the cast
             // below gives null and Checked throws.
-            Control control = (Control)layoutP.Controls.Cast<Control>().FirstOrDefault(x => x is CheckBox && (string)((CheckBox)x).Tag == LINEROTATE);
+            Control control = layoutP.Controls.Cast<Control>().FirstOrDefault(x => x is CheckBox && (string)((CheckBox)x).Tag == LINEROTATE);
             // Lowercased so the attribute reads "true" or "false" like the other flags in the job
             // file.
             ribbonNode.SetAttribute("LineRotate180", ((CheckBox)control).Checked.ToString().ToLower());
@@ -479,7 +466,6 @@ namespace Demo
         {
             // The attribute must already exist in the template; a missing one throws
             // NullReferenceException. Values are never created.
-            string temp = parentNode.Attributes[attributeString].Value;
             parentNode.Attributes[attributeString].Value = value;
         }
         /// <summary>

@@ -86,11 +86,6 @@ namespace Demo
         List<Control> newObjectList = new List<Control>();
 
         Control newObjectParentPanel;
-        /// <summary>
-        /// The settings file, languageIndex, is created here on first run and parsed below; a
-        /// missing or non-numeric LANGUAGE attribute falls to the catch, which writes 0 back and
-        /// uses it.
-        /// </summary>
         Panel activeDrawPanel = null;
         Control newObject;
         Control addToActiveDrawPanelControl = null;
