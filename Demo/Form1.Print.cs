@@ -139,14 +139,14 @@ namespace Demo
                                         rundraw.Visible = true;
                                         rundraw.rotation = 0;
                                         rundraw.Tag = wTB.Tag;
-                                        float p2dScale;
+                                        float drawFontSize;
                                         float PhyWidth;
                                         // Screen DPI from a form control is the base unit that
                                         // SelfDrawText measures in. The result is converted to
                                         // printer dots below.
                                         Graphics buffergr = this.button1.CreateGraphics();
                                         // PhyWidth is the printable width in dots, that is media
-                                        // width minus both edges. p2dScale is the same width in
+                                        // width minus both edges. drawFontSize is the same width in
                                         // screen pixels. For example, 50 mm media with a 2 mm edge
                                         // at 300 DPI gives 46 * 11.8 = 542.8 dots, and 542.8 / 300
                                         // * 96 = 173.7 px on a 96 DPI screen.
@@ -154,23 +154,23 @@ namespace Demo
                                         {
                                             case 600:
                                                 PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 23.6f;
-                                                p2dScale = PhyWidth / 600 * buffergr.DpiY;
+                                                drawFontSize = PhyWidth / 600 * buffergr.DpiY;
                                                 break;
                                             case 300:
                                                 PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 11.8f;
-                                                p2dScale = PhyWidth / 300 * buffergr.DpiY;
+                                                drawFontSize = PhyWidth / 300 * buffergr.DpiY;
                                                 break;
                                             default:
                                                 PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 8;
-                                                p2dScale = PhyWidth / 203 * buffergr.DpiY;
+                                                drawFontSize = PhyWidth / 203 * buffergr.DpiY;
                                                 break;
                                         }
                                         // An object named "W1" keeps its designed font size. All
-                                        // others are sized by GetFontEmSize to fit p2dScale.
+                                        // others are sized by GetFontEmSize to fit drawFontSize.
                                         if (wTB.ObjectName == "W1")
                                             rundraw.Font = new Font(wTB.Font.Name, wTB.Font.Size, wTB.Font.Style);
                                         else
-                                            rundraw.Font = new Font(new FontFamily(wTB.Font.Name), GetFontEmSize(wTB.Font, p2dScale, ((MouseTag)wTB.Tag).rotate), wTB.Font.Style);
+                                            rundraw.Font = new Font(new FontFamily(wTB.Font.Name), GetFontEmSize(wTB.Font, drawFontSize, ((MouseTag)wTB.Tag).rotate), wTB.Font.Style);
                                         multiLine.Controls.Add(rundraw);
                                         rundraw.SelfDrawText();
                                         // This converts the measured screen pixels to printer dots
@@ -244,29 +244,29 @@ namespace Demo
                                         rundraw.Visible = true;
                                         rundraw.rotation = 0;
                                         rundraw.Tag = wTB.Tag;
-                                        float p2dScale;
+                                        float drawFontSize;
                                         float PhyWidth;
                                         Graphics buffergr = this.button1.CreateGraphics();
                                         switch (PrintFm.printDPI)
                                         {
                                             case 600:
                                                 PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 23.6f;
-                                                p2dScale = PhyWidth / 600 * buffergr.DpiY;
+                                                drawFontSize = PhyWidth / 600 * buffergr.DpiY;
                                                 break;
                                             case 300:
                                                 PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 11.8f;
-                                                p2dScale = PhyWidth / 300 * buffergr.DpiY;
+                                                drawFontSize = PhyWidth / 300 * buffergr.DpiY;
 
                                                 break;
                                             default:
                                                 PhyWidth = (PrintFm.printMediaWidth - printEdge * 2) * 8;
-                                                p2dScale = PhyWidth / 203 * buffergr.DpiY;
+                                                drawFontSize = PhyWidth / 203 * buffergr.DpiY;
                                                 break;
                                         }
                                         if (wTB.ObjectName == "W1")
                                             rundraw.Font = new Font(wTB.Font.Name, wTB.Font.Size, wTB.Font.Style);
                                         else
-                                            rundraw.Font = new Font(new FontFamily(wTB.Font.Name), GetFontEmSize(wTB.Font, p2dScale, ((MouseTag)wTB.Tag).rotate), wTB.Font.Style);
+                                            rundraw.Font = new Font(new FontFamily(wTB.Font.Name), GetFontEmSize(wTB.Font, drawFontSize, ((MouseTag)wTB.Tag).rotate), wTB.Font.Style);
                                         multiLine.Controls.Add(rundraw);
                                         for (int k = 0; k < wTB.Text.Length; k++)
                                         {
