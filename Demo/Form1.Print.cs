@@ -53,7 +53,7 @@ namespace Demo
             // down the ribbon in the dot unit of the printer's DPI.
             for (int i = 0; i < multiLineList.Count; i++)
             {
-                Panel multiLine = multiLineList[i];
+                Panel multiLine;
                 // When alonePrintIndex is not -1, every pass lays out that same panel, with its own
                 // rotate and printable checkboxes.
                 if (alonePrintIndex == -1)

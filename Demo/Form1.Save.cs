@@ -272,12 +272,12 @@ namespace Demo
                                 if (((MouseTag)targetPB.Tag).rotate == RotateFlipType.RotateNoneFlipNone)
                                 {
                                     picture_SetXY(newNode, GetGolabelLayoutX(printIndex) + lineOffset, tempOffset, drawRectWidth, drawRectHeight, ObjectRotation.R_0);
-                                    WriteNodeValue(newNode, "Angle", (90).ToString());
+                                    WriteNodeValue(newNode, "Angle", "90");
                                 }
                                 else
                                 {
                                     picture_SetXY(newNode, GetGolabelLayoutX(printIndex) + lineOffset, tempOffset, drawRectWidth, drawRectHeight, ObjectRotation.R_0);
-                                    WriteNodeValue(newNode, "Angle", (0).ToString());
+                                    WriteNodeValue(newNode, "Angle", "0");
                                 }
                                 // Pictures advance Y by their height only; no hSpace is added,
                                 // unlike text.
